@@ -1,0 +1,291 @@
+using System;
+using System.IO;
+using System.Diagnostics;
+using System.Threading;
+using ICSharpCode.SharpZipLib.Zip;
+namespace CloseUp {
+    /// <summary>
+    /// Updater entry point: swaps in a pending database from the zip, closes running catalogues,
+    /// then relaunches one and waits for it.
+    /// </summary>
+    class Program {
+
+        private delegate void ProgressDelegate(int actual, int total);
+
+private static string procName = "Catalogo EvveliaRepuestos";
+ private static string ruta = @"c:\EvveliaRepuestos\Catalogo EvveliaRepuestos.exe";
+private static string ruta2 = @"c:\EvveliaRepuestos\Help.exe";
+private static Process[] processes;
+
+	static void Main(string[] args)
+	{
+            try
+            {
+                // The update must run before Abrir, so the catalogue starts against the replaced
+                // database.
+                CerrarAplicacion();
+                Abrir();
+            }
+            catch (Exception)
+            {
+            }
+	
+
+
+	}
+
+
+
+
+    static void Cerrar()
+    {
+        try
+        {
+            Thread t = new Thread(CerrarAplicacion);
+                                     t.IsBackground = true;
+            t.Start();
+        }
+        catch (Exception)
+        {
+        }
+
+    }
+   static void Abrir()
+   {
+       try
+       {
+
+           Process prueba = new Process();
+
+           prueba.StartInfo.FileName = ruta;
+           prueba.StartInfo.UseShellExecute = false;
+           prueba.StartInfo.RedirectStandardInput = true;
+           prueba.StartInfo.RedirectStandardOutput = true;
+           prueba.StartInfo.RedirectStandardError = true;
+           prueba.StartInfo.CreateNoWindow = true;
+
+           prueba.Start();
+           // Blocks until the catalogue exits, so this updater stays alive for the whole session.
+           prueba.WaitForExit();
+
+           Console.WriteLine(prueba.StandardOutput.ReadToEnd());
+           Console.WriteLine(prueba.StandardError.ReadToEnd());
+
+           prueba.Close();
+
+        
+       }
+       catch (Exception)
+       {
+       }
+   } 
+     static void AbrirHelp()
+   {
+       try
+       {
+
+           Process prueba = new Process();
+
+           prueba.StartInfo.FileName = ruta2;
+           prueba.StartInfo.UseShellExecute = false;
+           prueba.StartInfo.RedirectStandardInput = true;
+           prueba.StartInfo.RedirectStandardOutput = true;
+           prueba.StartInfo.RedirectStandardError = true;
+           prueba.StartInfo.CreateNoWindow = true;
+
+           prueba.Start();
+           prueba.WaitForExit();
+
+           Console.WriteLine(prueba.StandardOutput.ReadToEnd());
+           Console.WriteLine(prueba.StandardError.ReadToEnd());
+
+           prueba.Close();
+
+       }
+       catch (Exception)
+       {
+       }
+   } 
+    
+public static void CerrarAplicacion()
+{
+
+    // Only NullReferenceException is caught here, so an IO failure during the update or kill
+    // escapes to Main, which swallows it and skips Abrir, so the catalogue is not restarted.
+    try
+    {
+
+
+        //PARCHE
+        string procName2 = "jallevanMB";
+
+// Eliminar i Remplazar archivo .SQlite //
+
+
+            FileInfo archivoroncal = new FileInfo(@"c://MileNo//" + procName2 + "2.zip");
+
+
+
+         //Verificar si existe el archivo zipeado
+            if (archivoroncal.Exists)
+            {               
+
+                string DestinoEvvelia = @"c://MileNo//" + procName2 + "2.sqlite";
+                string DestinodelZipEvvelia = @"c://MileNo//" + procName2 + "2.zip";
+                 string boton2 = procName2;
+
+               //Descomprimir 
+                UnZipFiles(@"C:\\MileNo\\" + procName2 + "2.zip", @"C:\\MileNo\\", "", true);
+
+
+     //El archivo que sale del Zip (en este caso el jallevanMB2.sqlite) lo copia como jallevanMB.sqlite y lo remplaza
+     //El archivo del Zip (en este caso el jallevanMB2.zip) lo Elimina
+                
+                FileInfo archivoroncal2 = new FileInfo(DestinoEvvelia);
+                FileInfo archivozicp = new FileInfo(DestinodelZipEvvelia);
+
+                // Strips the "2" from the name, so the extracted jallevanMB2.sqlite is copied over
+                // jallevanMB.sqlite, replacing the live database.
+                boton2 = @"c://MileNo//" + boton2 + ".sqlite";
+
+                archivoroncal2.CopyTo(boton2, true);
+                archivoroncal2.Delete();
+                // The zip is usually already gone by now, and FileInfo.Delete does not throw for a
+                // missing file.
+                archivozicp.Delete();
+
+                archivoroncal2 = null;
+                archivozicp = null;
+
+                
+            }
+        //Controla que los procesos están cerrados antes de abrirlos
+        processes = Process.GetProcessesByName(procName);
+        // Every process with this name is killed, including instances started by other users in
+        // the same session list.
+        foreach (Process process in processes)
+        {
+            process.Kill();
+        }
+    }
+    catch (NullReferenceException)
+    {
+
+    }
+}
+
+
+    public void AbrirAplicacion()
+    {
+        Process prueba = new Process();
+
+            prueba.StartInfo.FileName = ruta;
+            prueba.Start();
+            prueba.WaitForExit();
+
+
+
+
+
+    }
+
+    void KillById(int id)
+    {
+        Process process = Process.GetProcessById(id);
+        process.Kill();
+    }           
+
+
+
+
+        
+       
+
+                             public static void UnZipFiles(string zipPathAndFile, string outputFolder,
+                                    string password, bool deleteZipFile)
+        {
+            using (ZipInputStream s = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(zipPathAndFile)))
+            { 
+                // Both null and empty mean the archive is read without a password.
+                if (password != null && password != string.Empty)
+                    s.Password = password;
+                ZipEntry theEntry;
+                string tmpEntry = String.Empty;
+                while ((theEntry = s.GetNextEntry()) != null)
+                {
+                    string directoryName = outputFolder;
+
+                    // Directory entries give an empty file name and are not written as files.
+                    string fileName =Path.GetFileName(theEntry.Name);
+                    // create directory
+                    if (directoryName != "")
+                    {
+                        Directory.CreateDirectory(directoryName);
+                    }
+                    if (fileName != String.Empty)
+                    {
+                        // Any entry whose path contains ".ini" anywhere, not only as the
+                        // extension, is skipped.
+                        if (theEntry.Name.IndexOf(".ini") < 0)
+                       { 
+                         
+
+                        string pa = outputFolder +"\\"+ theEntry.Name;
+                   
+                        
+                        // Removes a space right after a separator, so "dir\ name" becomes
+                        // "dir\name".
+                        pa = pa.Replace("\\ ", "\\");
+
+                        // Keep every entry inside the output folder
+                        string basePath = System.IO.Path.GetFullPath(outputFolder + "\\").TrimEnd('\\', '/') + "\\";
+                        pa = System.IO.Path.GetFullPath(pa);
+                        // Entries whose resolved path falls outside the output folder, such as
+                        // "..\x", are skipped rather than written.
+                        if (!pa.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
+                        {
+                            continue;
+                        }
+
+                        // Create sub directories
+                        string dirs = System.IO.Path.GetDirectoryName(pa);
+                        if (System.IO.Directory.Exists(dirs) == false) System.IO.Directory.CreateDirectory(dirs);
+
+             
+                        using (FileStream streamWriter = File.Create(pa))
+                        {
+                   
+                            int size = 2048;
+                        byte[] data = new byte[2048];
+                        while (true)
+                        {
+                            // Read returns 0 at the end of the current entry, not the whole
+                            // archive, so the next GetNextEntry continues with the following file.
+                            size = s.Read(data, 0, data.Length);
+                            if (size > 0)
+                            {
+                                streamWriter.Write(data, 0, size);
+                            }
+                            else
+                            {
+                                break;
+                            }
+                        }
+
+                        streamWriter.Close();
+                        streamWriter.Dispose();
+                    }
+                       }
+                    }
+                }
+                s.Close();
+            }
+            if (deleteZipFile)
+                File.Delete(zipPathAndFile);
+        }
+
+
+
+
+    }
+}
