@@ -30,14 +30,14 @@ namespace help
                     }
                 }
                 // Killing runs on a background thread, so Main does not wait for it before the
-                // copies start.
+                // copies start; it waits for it once they are done.
                 Thread MatarProceso = new Thread(CerrarAplicacion);
                 MatarProceso.IsBackground = true;
                 MatarProceso.Start();
 
                 Console.ForegroundColor = ConsoleColor.Blue;
 
-                File.Delete(@"C:\" + carpeta + @"\" + ip + " .zip");
+                File.Delete(@"C:\" + carpeta + @"\" + ip + ".zip");
                 String orig = @"C:\\" + carpeta + @"\temp";
                 String targ = @"C:\\" + carpeta + @"\";
 
@@ -74,6 +74,9 @@ namespace help
                 catch (Exception)
                 {
                 }
+                // The catalogue must be ended before the program exits, which would stop the
+                // background thread.
+                MatarProceso.Join();
             }
 
             catch (Exception ex)
