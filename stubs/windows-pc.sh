@@ -10,7 +10,7 @@
 #
 # Usage: stubs/windows-pc.sh [--install] [--web DIR] [--offline] [--mail DIR] [--printer] COMMAND [ARGS...]
 #   --install   places the suite's Debug builds where the Windows PC has them: C:\EvveliaCatalogo
-#               (chequearyabrirlupa.exe) and C:\EvveliaRepuestos (CloseUp.exe, Help.exe)
+#               (zenviBex.exe, chequearyabrirlupa.exe) and C:\EvveliaRepuestos (CloseUp.exe, Help.exe)
 #   --web DIR   HTTP server on 127.0.0.1:80 serving DIR (updates.example, files.example and
 #               www.google.com); without it, it serves an empty folder
 #   --offline   www.google.com does not resolve (no connection)
@@ -23,14 +23,16 @@ here=$(cd "$(dirname "$0")" && pwd)
 repo=$(dirname "$here")
 script="$here/$(basename "$0")"
 
-# Names the suite opens as written (File.Exists, Process.Start without the shell, SQLite): to
-# Mono they are flat names in "/", so each links to the file its Windows path means.
+# Names the suite opens as written (File.Exists, Process.Start without the shell, SQLite, and a
+# file created at a path with doubled backslashes): to Mono they are flat names in "/", so each
+# links to the file its Windows path means.
 flat_names=(
   'c:\EvveliaRepuestos\Catalogo EvveliaRepuestos.exe'
   'c:\EvveliaRepuestos\saasroncal.sqlite'
   'C:\EvveliaEnvios\EvveliaRepuestos.sqlite'
   'c:\EvveliaPedidosv2\EvveliaRepuestos.sqlite'
   'c:\EvveliaCatalogo\EvveliaRepuestosv2.exe'
+  'C:\\EvveliaCatalogo\\saasroncal2.sqlite'
 )
 
 if [ -z "${WINPC_PHASE:-}" ]; then
@@ -83,7 +85,7 @@ wait_port() { for _ in $(seq 100); do (echo > "/dev/tcp/127.0.0.1/$1") 2>/dev/nu
 if [ "$WINPC_INSTALL" = 1 ]; then
   bin=src/bin/Debug/net48
   mkdir -p /EvveliaCatalogo /EvveliaRepuestos
-  cp -r "$repo/003_chequearyabrirlupa/$bin/." /EvveliaCatalogo/
+  cp -r "$repo/002_zenviBex/$bin/." "$repo/003_chequearyabrirlupa/$bin/." /EvveliaCatalogo/
   cp -r "$repo/004_CloseUp/$bin/." "$repo/005_help/$bin/." /EvveliaRepuestos/
 fi
 mkdir -p /tmp/.X11-unix

@@ -10,7 +10,6 @@ using System.Net;
 using System.IO;
 using System.Xml;
 using System.Threading;
-using Mayo.Entidades;
 using Mayo.Negocios;
 using System.Data.SQLite;
 using System.Diagnostics;
@@ -459,7 +458,7 @@ namespace zenviBex
                 wc.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(Completed);
                 wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
                 string path = "http://files.example/jallevanEvvelia2.zip";
-                string ArchivoDestino = @" C:\" + NombreCarpetaComun + @"\jallevanEvvelia2.zip";
+                string ArchivoDestino = @" C:\" + NombreCarpetaComun + @"\" + NombreBD + "2.zip";
                 using (Stream stream = wc.OpenRead(path))
                 {
                     using (var fileStream = new FileStream(ArchivoDestino, FileMode.Create))

@@ -15,7 +15,7 @@ namespace Suite.Tests
         {
             WindowsPc.PlaceProgram("/EvveliaCatalogo/EvveliaRepuestosv2.exe");
             WindowsPc.Run(Exe);
-            Assert.True(WindowsPc.WaitFor(() => WindowsPc.Started() == "EvveliaRepuestosv2 started\n", 5000));
+            Assert.True(WindowsPc.WaitFor(() => WindowsPc.Started() == "EvveliaRepuestosv2 1.0.0.0 started\n", 5000));
 
             File.Delete("/tmp/started.log");
             using (var running = WindowsPc.StartNamed("JalleVanNet"))
@@ -56,7 +56,7 @@ namespace Suite.Tests
             string output = WindowsPc.Run(Exe);
 
             Assert.True(running.HasExited);
-            Assert.Contains("Catalogo EvveliaRepuestos started", output);
+            Assert.Contains("Catalogo EvveliaRepuestos 1.0.0.0 started", output);
             Assert.Equal("new jallevanMB2.sqlite", File.ReadAllText("/MileNo/jallevanMB.sqlite"));
             Assert.Equal("new fotos/a.txt", File.ReadAllText("/MileNo/fotos/a.txt"));
             Assert.False(File.Exists("/MileNo/jallevanMB2.zip"));
@@ -76,7 +76,7 @@ namespace Suite.Tests
             string output = WindowsPc.Run(Exe);
 
             Assert.True(running.HasExited);
-            Assert.Contains("Catalogo EvveliaRepuestos started", output);
+            Assert.Contains("Catalogo EvveliaRepuestos 1.0.0.0 started", output);
             Assert.Equal("old", File.ReadAllText("/MileNo/jallevanMB.sqlite"));
         }
     }

@@ -1,7 +1,9 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Microsoft.CSharp;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,12 +43,20 @@ namespace Suite.Tests
             return Directory.CreateDirectory(path).FullName;
         }
 
-        /// <summary>Places a program that writes "name started" into /tmp/started.log.</summary>
-        public static void PlaceProgram(string path)
+        /// <summary>
+        /// Places a program with that file version that prints "name version started" and adds the
+        /// line to /tmp/started.log.
+        /// </summary>
+        public static void PlaceProgram(string path, string version = "1.0.0.0")
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, "#!/bin/sh\necho \"" + Path.GetFileNameWithoutExtension(path) + " started\" | tee -a /tmp/started.log\n");
-            Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
+            string line = Path.GetFileNameWithoutExtension(path) + " " + version + " started";
+            string source = "[assembly: System.Reflection.AssemblyFileVersion(\"" + version + "\")]\n" +
+                "class Program { static void Main() { System.Console.WriteLine(\"" + line + "\"); " +
+                "System.IO.File.AppendAllText(\"/tmp/started.log\", \"" + line + "\\n\"); } }";
+            var options = new CompilerParameters { GenerateExecutable = true, OutputAssembly = path };
+            var result = new CSharpCodeProvider().CompileAssemblyFromSource(options, source);
+            Assert.False(result.Errors.HasErrors);
             File.Delete("/tmp/started.log");
         }
 
