@@ -5,12 +5,13 @@
 # overlay of this machine's root, chrooted into with working folder "/": "C:", "c:" and " C:" link
 # to "/", the flat names the suite opens as written link into the tree, MONO_IOMAP=all (and
 # stubs/winpath-unlink.c for File.Delete, which ignores it), an /etc/hosts that maps the code's
-# host names to 127.0.0.1, and an X display (Xvfb, DISPLAY=:99).
+# host names to 127.0.0.1, and a desktop (Xvfb, DISPLAY=:99, with the openbox window manager).
 # Nothing written inside stays on the machine; every process started inside ends with the command.
 #
 # Usage: stubs/windows-pc.sh [--install] [--web DIR] [--offline] [--mail DIR] [--printer] COMMAND [ARGS...]
 #   --install   places the suite's Debug builds where the Windows PC has them: C:\EvveliaCatalogo
-#               (zenviBex.exe, chequearyabrirlupa.exe) and C:\EvveliaRepuestos (CloseUp.exe, Help.exe)
+#               (the catalogue as EvveliaRepuestosv2.exe, zenviBex.exe, chequearyabrirlupa.exe) and
+#               C:\EvveliaRepuestos (the catalogue as "Catalogo EvveliaRepuestos.exe", CloseUp.exe, Help.exe)
 #   --web DIR   HTTP server on 127.0.0.1:80 serving DIR (updates.example, files.example and
 #               www.google.com); without it, it serves an empty folder
 #   --offline   www.google.com does not resolve (no connection)
@@ -85,11 +86,18 @@ wait_port() { for _ in $(seq 100); do (echo > "/dev/tcp/127.0.0.1/$1") 2>/dev/nu
 if [ "$WINPC_INSTALL" = 1 ]; then
   bin=src/bin/Debug/net48
   mkdir -p /EvveliaCatalogo /EvveliaRepuestos
+  for to in /EvveliaCatalogo/EvveliaRepuestosv2 "/EvveliaRepuestos/Catalogo EvveliaRepuestos"; do
+    cp -r "$repo/001_kiosco/$bin/." "$(dirname "$to")/"
+    mv "$(dirname "$to")/kiosco.exe" "$to.exe"
+    mv "$(dirname "$to")/kiosco.exe.config" "$to.exe.config"
+  done
   cp -r "$repo/002_zenviBex/$bin/." "$repo/003_chequearyabrirlupa/$bin/." /EvveliaCatalogo/
   cp -r "$repo/004_CloseUp/$bin/." "$repo/005_help/$bin/." /EvveliaRepuestos/
 fi
 mkdir -p /tmp/.X11-unix
 Xvfb :99 -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+for _ in $(seq 100); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 0.1; done
+openbox >/dev/null 2>&1 &
 [ -n "$WINPC_WEB" ] || WINPC_WEB=$(mktemp -d /tmp/web.XXXXXX)
 mkdir -p "$WINPC_WEB"
 (cd "$WINPC_WEB" && exec /usr/bin/python3 -m http.server 80 --bind 127.0.0.1 >/dev/null 2>&1) &
@@ -106,5 +114,4 @@ if [ "$WINPC_PRINTER" = 1 ]; then
   lpadmin -d PDF
 fi
 wait_port 80
-for _ in $(seq 100); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 0.1; done
 "$@"
