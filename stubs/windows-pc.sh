@@ -102,15 +102,18 @@ openbox >/dev/null 2>&1 &
 mkdir -p "$WINPC_WEB"
 (cd "$WINPC_WEB" && exec /usr/bin/python3 -m http.server 80 --bind 127.0.0.1 >/dev/null 2>&1) &
 if [ -n "$WINPC_MAIL" ]; then
-  mkdir -p "$WINPC_MAIL"
-  /usr/bin/python3 "$here/smtp-server.py" "$WINPC_MAIL" >/dev/null 2>&1 &
+  mkdir -p "$WINPC_MAIL" /tmp/smtp
+  openssl req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN=smtp.gmail.com \
+    -keyout /tmp/smtp/key.pem -out /tmp/smtp/cert.pem >/dev/null 2>&1
+  cert-sync --user /tmp/smtp/cert.pem >/dev/null
+  /usr/bin/python3 "$here/smtp-server.py" "$WINPC_MAIL" /tmp/smtp/cert.pem /tmp/smtp/key.pem >/dev/null 2>&1 &
   wait_port 587
 fi
 if [ "$WINPC_PRINTER" = 1 ]; then
   mkdir -p /run/cups
   /usr/sbin/cupsd
   for _ in $(seq 100); do lpstat -r >/dev/null 2>&1 && break; sleep 0.1; done
-  lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
+  lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null
   lpadmin -d PDF
 fi
 wait_port 80

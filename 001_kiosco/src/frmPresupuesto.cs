@@ -47,6 +47,7 @@ namespace kiosco
 		/// <summary>
 		/// Loads the company settings into hidden labels that later code reads as numbers and text.
 		/// With several rows the last one wins. With none, the labels keep their designer text.
+		/// MPP presets the destination of the e-mail.
 		/// </summary>
 		private void MostrarConfiguracion()
 		{
@@ -61,12 +62,14 @@ namespace kiosco
 					label1.Text = item.RazonSocial.ToString();
 					label2.Text = item.Fantasia.ToString();
 					label3.Text = item.Cuit.ToString();
-					if (item.MPP == 1)
+					// The destination is preset only while its panel is closed, so that sending
+					// keeps the one the user chose.
+					if (!panel1.Visible && item.MPP == 1)
 					{
 						radioButton1.Checked = true;
 						radioButton2.Checked = false;
 					}
-					else
+					else if (!panel1.Visible)
 					{
 						radioButton1.Checked = false;
 						radioButton2.Checked = true;
@@ -718,6 +721,12 @@ namespace kiosco
 		{
 			try
 			{
+				// Hundredths of an inch, as the printer's Display unit, said in points: Mono's
+				// printing places text in points whatever the page unit, and shapes in that unit.
+				// Mono also keeps one Graphics, with its transform, for every page.
+				e.Graphics.PageUnit = GraphicsUnit.Point;
+				e.Graphics.ResetTransform();
+				e.Graphics.ScaleTransform(0.72f, 0.72f);
 				int num = e.MarginBounds.Left;
 				int num2 = e.MarginBounds.Top;
 				bool flag = false;
@@ -736,7 +745,7 @@ namespace kiosco
 						int num3 = (int)Math.Floor((double)dataGridViewColumn.Width / (double)iTotalWidth * (double)iTotalWidth * ((double)e.MarginBounds.Width / (double)iTotalWidth));
 						// This is overwritten for every column, so the header height ends up as
 						// the last column's measured text height plus 11.
-						iHeaderHeight = (int)e.Graphics.MeasureString(dataGridViewColumn.HeaderText, dataGridViewColumn.InheritedStyle.Font, num3).Height + 11;
+						iHeaderHeight = (int)e.Graphics.MeasureString(dataGridViewColumn.HeaderText, EstiloColumna(dataGridViewColumn).Font, num3).Height + 11;
 						arrColumnLefts.Add(num);
 						arrColumnWidths.Add(num3);
 						num += num3;
@@ -771,7 +780,7 @@ namespace kiosco
 							DataGridViewColumn dataGridViewColumn2 = (DataGridViewColumn)obj2;
 							e.Graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iHeaderHeight));
 							e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iHeaderHeight));
-							e.Graphics.DrawString(dataGridViewColumn2.HeaderText, new Font("ARIAL", 7f, FontStyle.Regular), new SolidBrush(dataGridViewColumn2.InheritedStyle.ForeColor), new RectangleF((float)((int)arrColumnLefts[num4]), (float)num2, (float)((int)arrColumnWidths[num4]), (float)iHeaderHeight), strFormat);
+							e.Graphics.DrawString(dataGridViewColumn2.HeaderText, new Font("ARIAL", 7f, FontStyle.Regular), new SolidBrush(EstiloColumna(dataGridViewColumn2).ForeColor), new RectangleF((float)((int)arrColumnLefts[num4]), (float)num2, (float)((int)arrColumnWidths[num4]), (float)iHeaderHeight), strFormat);
 							num4++;
 						}
 						bNewPage = false;
@@ -804,6 +813,18 @@ namespace kiosco
 			{
 				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
+		}
+
+		/// <summary>
+		/// A column's style as Windows inherits it, the grid's default style with the column's own
+		/// on top. Mono's DataGridViewColumn.InheritedStyle leaves out the grid's, so its Font is
+		/// null and its ForeColor empty.
+		/// </summary>
+		private DataGridViewCellStyle EstiloColumna(DataGridViewColumn column)
+		{
+			DataGridViewCellStyle style = DataGridView1.DefaultCellStyle.Clone();
+			style.ApplyStyle(column.DefaultCellStyle);
+			return style;
 		}
 
 		/// <summary>

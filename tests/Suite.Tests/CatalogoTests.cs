@@ -11,7 +11,7 @@ using static Suite.Tests.Pantalla;
 
 namespace Suite.Tests
 {
-    public class CatalogoTests : IDisposable
+    public partial class CatalogoTests : IDisposable
     {
         const string Datos = @"
             ATTACH 'EvveliaRepuestos/saasroncal.sqlite' AS c; ATTACH 'EvveliaEnvios/EvveliaRepuestos.sqlite' AS p;
@@ -35,6 +35,7 @@ namespace Suite.Tests
                 WindowsPc.Folder(folder);
             Directory.SetCurrentDirectory("/");
             Sql(File.ReadAllText(Path.Combine(WindowsPc.Build("001_kiosco"), "schema.sql")) + Datos);
+            frmPresupuesto.HayInstancia = false;
         }
 
         public void Dispose()

@@ -49,21 +49,6 @@ namespace Suite.Tests
             File.WriteAllText(Web + "/EQUIVALENCIAS.xls", "equivalencias");
         }
 
-        /// <summary>Without a connection: www.google.com leaves the stand-in's hosts file.</summary>
-        static IDisposable Offline()
-        {
-            string hosts = File.ReadAllText("/etc/hosts");
-            File.WriteAllText("/etc/hosts", hosts.Replace(" www.google.com", ""));
-            return new Restore(() => File.WriteAllText("/etc/hosts", hosts));
-        }
-
-        class Restore : IDisposable
-        {
-            readonly Action action;
-            public Restore(Action action) { this.action = action; }
-            public void Dispose() { action(); }
-        }
-
         static T Field<T>(Form2 form, string name)
         {
             return (T)typeof(Form2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -132,7 +117,7 @@ namespace Suite.Tests
             PlacePc();
             Serve("2.0.0.0", "2030-01-01");
             Form2 form;
-            using (Offline())
+            using (WindowsPc.Offline())
                 form = Launch(f => f.IsDisposed);
 
             Assert.Equal(new[] { "ERROR_No existe conexión con internet!", "Catálogo Abierto" }, Steps(form).Skip(2));
@@ -144,7 +129,7 @@ namespace Suite.Tests
         {
             PlacePc();
             ZipUpdates("/EvveliaCatalogo/EvveliaRepuestosv2.zip", "/EvveliaCatalogo/saasroncal2.zip");
-            using (Offline())
+            using (WindowsPc.Offline())
                 Launch(f => f.IsDisposed);
 
             Assert.StartsWith("nueva", File.ReadAllText("/EvveliaCatalogo/saasroncal.sqlite"));

@@ -76,6 +76,23 @@ namespace Suite.Tests
             return process;
         }
 
+        /// <summary>Without a connection, until disposed: www.google.com leaves the stand-in's hosts file.</summary>
+        public static IDisposable Offline()
+        {
+            string hosts = File.ReadAllText("/etc/hosts");
+            File.WriteAllText("/etc/hosts", hosts.Replace(" www.google.com", ""));
+            // Each start of a program looks the name up anew; the test process would reuse its answer.
+            System.Net.ServicePointManager.DnsRefreshTimeout = 0;
+            return new Restore(() => File.WriteAllText("/etc/hosts", hosts));
+        }
+
+        class Restore : IDisposable
+        {
+            readonly Action action;
+            public Restore(Action action) { this.action = action; }
+            public void Dispose() { action(); }
+        }
+
         public static bool WaitFor(Func<bool> condition, int milliseconds)
         {
             var watch = Stopwatch.StartNew();
