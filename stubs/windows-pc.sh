@@ -56,7 +56,9 @@ fi
 if [ "$WINPC_PHASE" = mount ]; then
   ip link set lo up
   mount --make-rprivate /
-  tmp=$(mktemp -d /tmp/windows-pc.XXXXXX)
+  # The overlay's upper layer, on a tmpfs over /tmp in this mount namespace only: the overlay
+  # still shows the machine's /tmp, and nothing is left on the machine.
+  tmp=/tmp
   mount -t tmpfs tmpfs "$tmp"
   mkdir "$tmp/upper" "$tmp/work" "$tmp/root"
   root="$tmp/root"
