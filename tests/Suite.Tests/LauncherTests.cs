@@ -49,11 +49,6 @@ namespace Suite.Tests
             File.WriteAllText(Web + "/EQUIVALENCIAS.xls", "equivalencias");
         }
 
-        static T Field<T>(Form2 form, string name)
-        {
-            return (T)typeof(Form2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         static void Raise(object target, string method, EventArgs e)
         {
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
@@ -74,7 +69,7 @@ namespace Suite.Tests
 
         static string[] Steps(Form2 form)
         {
-            return Field<ListBox>(form, "listBox1").Items.Cast<string>().ToArray();
+            return Pantalla.Get<ListBox>(form, "listBox1").Items.Cast<string>().ToArray();
         }
 
         [Fact]
@@ -145,7 +140,7 @@ namespace Suite.Tests
             PlacePc(chequearyabrirlupa: false);
             Serve("1.0.0.0", "2001-01-01");
             var form = Launch(f => Steps(f).Contains("Terminando de configurar la BD"));
-            var tray = Field<NotifyIcon>(form, "notifyIcon1");
+            var tray = Pantalla.Get<NotifyIcon>(form, "notifyIcon1");
 
             Raise(tray, "OnClick", EventArgs.Empty);
             Assert.False(form.Visible);
@@ -157,7 +152,7 @@ namespace Suite.Tests
             Assert.True(form.Visible);
             Assert.Equal(FormWindowState.Normal, form.WindowState);
 
-            var tile = Field<MetroFramework.Controls.MetroTile>(form, "metroTile1");
+            var tile = Pantalla.Get<MetroFramework.Controls.MetroTile>(form, "metroTile1");
             MetroColorStyle before = form.Style;
             Assert.True(WindowsPc.WaitFor(() => { Raise(form, "OnClick", EventArgs.Empty); return form.Style != before; }, 5000));
             Assert.Equal(MetroColors.Accent(form.Style), tile.BackColor);
