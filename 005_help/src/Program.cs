@@ -29,11 +29,12 @@ namespace help
                         ip = item;
                     }
                 }
-                // Killing runs on a background thread, so Main does not wait for it before the
-                // copies start; it waits for it once they are done.
+                // Killing runs on a background thread; Main waits for it before the copies start,
+                // so the catalogue's files are no longer in use when they are overwritten.
                 Thread MatarProceso = new Thread(CerrarAplicacion);
                 MatarProceso.IsBackground = true;
                 MatarProceso.Start();
+                MatarProceso.Join();
 
                 Console.ForegroundColor = ConsoleColor.Blue;
 
@@ -74,9 +75,6 @@ namespace help
                 catch (Exception)
                 {
                 }
-                // The catalogue must be ended before the program exits, which would stop the
-                // background thread.
-                MatarProceso.Join();
             }
 
             catch (Exception ex)
@@ -159,11 +157,19 @@ namespace help
             try
             {
                 // Returns an empty array when no catalogue is running, and then nothing is killed.
-                // Every instance with this name is ended.
+                // Every instance with this name is ended, and waited for until it has exited.
                 Process[] MatarCatalogo = Process.GetProcessesByName(procName);
                 foreach (var p in MatarCatalogo)
                 {
-                    p.Kill();
+                    try
+                    {
+                        p.Kill();
+                        p.WaitForExit();
+                    }
+                    // It exited before Kill, or Kill was refused: the update goes on, and a file
+                    // still in use is reported by its copy.
+                    catch (InvalidOperationException) { }
+                    catch (System.ComponentModel.Win32Exception) { }
                 }
             }
             catch (NullReferenceException)

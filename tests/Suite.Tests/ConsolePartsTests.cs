@@ -108,7 +108,7 @@ namespace Suite.Tests
         public void ClosesTheCatalogueCopiesTheNewVersionAndDeletesTheArchive()
         {
             PlaceVersions();
-            var running = WindowsPc.StartNamed("Catalogo EvveliaRepuestos");
+            var running = WindowsPc.StartNamed("Catalogo EvveliaRepuestos", "/EvveliaRepuestos/Catalogo EvveliaRepuestos.exe");
 
             WindowsPc.Run(Exe, "x upd7");
 

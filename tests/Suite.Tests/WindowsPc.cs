@@ -65,10 +65,13 @@ namespace Suite.Tests
             return File.Exists("/tmp/started.log") ? File.ReadAllText("/tmp/started.log") : "";
         }
 
-        /// <summary>A running native process of that name (a copy of sleep), as Windows shows a program.</summary>
-        public static Process StartNamed(string name)
+        /// <summary>
+        /// A running native process of that name (a copy of sleep, in /tmp or at the path given), as
+        /// Windows shows a program. Like a running program on Windows, its file can't be overwritten.
+        /// </summary>
+        public static Process StartNamed(string name, string path = null)
         {
-            string copy = Path.Combine("/tmp", name);
+            string copy = path ?? Path.Combine("/tmp", name);
             File.Copy("/bin/sleep", copy, true);
             Process.Start("chmod", "+x \"" + copy + "\"").WaitForExit();
             var process = Process.Start(new ProcessStartInfo(copy, "120") { UseShellExecute = false });
