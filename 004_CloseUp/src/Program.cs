@@ -22,13 +22,14 @@ private static Process[] processes;
             try
             {
                 // The update must run before Abrir, so the catalogue starts against the replaced
-                // database.
+                // database. A failed update is reported, and the catalogue starts all the same.
                 CerrarAplicacion();
-                Abrir();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine(ex.Message);
             }
+            Abrir();
 	
 
 
@@ -110,10 +111,25 @@ private static Process[] processes;
 public static void CerrarAplicacion()
 {
 
-    // Only NullReferenceException is caught here, so an IO failure during the update or kill
-    // escapes to Main, which swallows it and skips Abrir, so the catalogue is not restarted.
+    // Only NullReferenceException is caught here, so an IO failure during the update escapes to
+    // Main, which reports it and restarts the catalogue.
     try
     {
+        //Controla que los procesos están cerrados antes de abrirlos
+        // The catalogue is closed, and waited for, before its database is replaced.
+        processes = Process.GetProcessesByName(procName);
+        // Every process with this name is killed, including instances started by other users in
+        // the same session list. One that exits before Kill, or whose Kill is refused, is passed.
+        foreach (Process process in processes)
+        {
+            try
+            {
+                process.Kill();
+                process.WaitForExit();
+            }
+            catch (InvalidOperationException) { }
+            catch (System.ComponentModel.Win32Exception) { }
+        }
 
 
         //PARCHE
@@ -159,14 +175,6 @@ public static void CerrarAplicacion()
 
                 
             }
-        //Controla que los procesos están cerrados antes de abrirlos
-        processes = Process.GetProcessesByName(procName);
-        // Every process with this name is killed, including instances started by other users in
-        // the same session list.
-        foreach (Process process in processes)
-        {
-            process.Kill();
-        }
     }
     catch (NullReferenceException)
     {
