@@ -46,13 +46,14 @@ namespace zenviBex
 
         public static string LeerDatosConeccion()
         {
+            XmlTextReader textReader = null;
             try
             {
 
                 String aux = "";
                 // A missing or unreadable file ends in the catch below and yields an empty string.
                 string xmlpath = @"c://Actualizador//Datosconeccion.xml";
-                XmlTextReader textReader = new XmlTextReader(xmlpath);
+                textReader = new XmlTextReader(xmlpath);
                 // The DTD is skipped and no external resources are resolved while reading.
                 textReader.DtdProcessing = DtdProcessing.Ignore;
                 textReader.XmlResolver = null;
@@ -104,7 +105,8 @@ namespace zenviBex
             }
             catch (Exception)
             {
-
+                if (textReader != null)
+                    textReader.Close();
                 return "";
             }
         }

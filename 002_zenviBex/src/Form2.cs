@@ -104,6 +104,7 @@ namespace zenviBex
 
                 StreamReader reader = new StreamReader(request.GetResponse().GetResponseStream());
                 string tmp = reader.ReadToEnd();
+                reader.Close();
 
                 string[] filesToDnld = GetFilesToDownload(tmp);
 
@@ -130,7 +131,7 @@ namespace zenviBex
             {   // Comprueba que no haya nada de texto que no lo pueda manejar
                 textReader.MoveToContent();
             }
-            catch (Exception) { return false; }
+            catch (Exception) { textReader.Close(); return false; }
 
             string nodeName = "";
             if ((textReader.NodeType == XmlNodeType.Element) && (textReader.Name == "ourfancyapp"))
@@ -151,7 +152,9 @@ namespace zenviBex
                         }
                     }
                 }
-                DateTime dtXML = Convert.ToDateTime(fechabd);
+                // A missing or unreadable date counts as no newer database.
+                DateTime dtXML;
+                DateTime.TryParse(fechabd, out dtXML);
                 FileInfo fArchivo1 = new FileInfo("c://EvveliaCatalogo//saasroncal.sqlite");
                 System.DateTime dtCreacion = fArchivo1.CreationTime;
                 dtCreacion = fArchivo1.LastAccessTime;
@@ -169,6 +172,7 @@ namespace zenviBex
                     }
                 }
             }
+            textReader.Close();
             return bDescarga;
         }
 
@@ -792,6 +796,9 @@ namespace zenviBex
                 }
                 catch
                 {
+                    // A failed download leaves no file, so the next run downloads it again.
+                    saveTo.Close();
+                    File.Delete(LocalDirectory);
                 }
             }
         }
@@ -895,6 +902,7 @@ namespace zenviBex
 
                 StreamReader reader = new StreamReader(request.GetResponse().GetResponseStream());
                 string tmp = reader.ReadToEnd();
+                reader.Close();
 
                 string[] filesToDnld = GetFilesToDownload(tmp);
 
@@ -924,6 +932,7 @@ namespace zenviBex
 
                 StreamReader reader = new StreamReader(request.GetResponse().GetResponseStream());
                 string tmp = reader.ReadToEnd();
+                reader.Close();
 
                 string[] filesToDnld = GetFilesToDownload(tmp);
 
@@ -1036,8 +1045,8 @@ namespace zenviBex
                 if (dt.Rows.Count > 0) num = Convert.ToDouble(dt.Rows[0]["num"]);
                 if (num > 1)
                 {
-                    SQL = @"UPDATE articulos SET codigobarra = (SELECT marcas.descripcion FROM marcas,articulos
-                                WHERE marcas.codigomarca = articulos.marcaid)";
+                    SQL = @"UPDATE articulos SET codigobarra = (SELECT marcas.descripcion FROM marcas
+                                WHERE marcas.codigomarca = articulos.marcaid) WHERE codigobarra ISNULL";
                     objBD.SQLExecuteLite(SQL);
                     bModificado = true;
                 }
@@ -1073,6 +1082,11 @@ namespace zenviBex
 
                         string fullPath = directoryName + "\\" + theEntry.Name;
                         fullPath = fullPath.Replace("\\ ", "\\");
+                        // Entries whose resolved path falls outside the target folder, such as
+                        // "..\x", are skipped rather than written.
+                        string basePath = Path.GetFullPath(directoryName + "\\").TrimEnd('\\', '/') + "\\";
+                        if (!Path.GetFullPath(fullPath).StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
+                            continue;
                         string fullDirPath = Path.GetDirectoryName(fullPath);
                         if (!Directory.Exists(fullDirPath)) Directory.CreateDirectory(fullDirPath);
                         using (FileStream streamWriter = File.Create(fullPath))
@@ -1123,12 +1137,11 @@ namespace zenviBex
                     fArchivoComprimido.Delete();
                     fArchivoBase = null;
                     fArchivoComprimido = null;
+                    bDesComprimido = true;
                 }
                 catch (Exception ex)
                 {
                 }
-
-                bDesComprimido = true;
             }
             return bDesComprimido;
         }
@@ -1274,7 +1287,10 @@ namespace zenviBex
                 Process[] proccess = Process.GetProcessesByName(procName);
                 foreach (Process kill in proccess)
                 {
-                    kill.Kill();
+                    // One that exits before Kill, or whose Kill is refused, is passed.
+                    try { kill.Kill(); }
+                    catch (InvalidOperationException) { }
+                    catch (System.ComponentModel.Win32Exception) { }
                 }
             }
             catch (NullReferenceException ex)
@@ -1288,7 +1304,9 @@ namespace zenviBex
                 Process[] proccess = Process.GetProcessesByName(procNameLauncher);
                 foreach (Process kill in proccess)
                 {
-                    kill.Kill();
+                    try { kill.Kill(); }
+                    catch (InvalidOperationException) { }
+                    catch (System.ComponentModel.Win32Exception) { }
                 }
 
             }
@@ -1498,7 +1516,7 @@ namespace zenviBex
         {
             if (minutes == 0 && hours == 0 && seconds == 0)
             {
-                timer1.Enabled = false;
+                timer3.Enabled = false;
                 lblHr.Text = "00"; lblMin.Text = "00"; ;
             }
             else

@@ -58,9 +58,6 @@ namespace Suite.Tests
         static Form2 Launch(Func<Form2, bool> until)
         {
             Directory.SetCurrentDirectory("/");
-            // In use each launcher run is a process of its own; here they share the test process,
-            // where the requests that the launcher leaves open would use up the connections to a host.
-            System.Net.ServicePointManager.DefaultConnectionLimit = 100;
             var form = new Form2();
             form.Show();
             Assert.True(WindowsPc.WaitFor(() => { Application.DoEvents(); return until(form); }, 60000), string.Join(" / ", Steps(form)));
@@ -77,6 +74,10 @@ namespace Suite.Tests
         {
             PlacePc();
             Serve("2.0.0.0", "2030-01-01");
+            using (var zip = ZipFile.Open(Web + "/jallevanEvvelia2.zip", ZipArchiveMode.Update))
+            using (var writer = new StreamWriter(zip.CreateEntry("../fuera.txt").Open()))
+                writer.Write("fuera");
+            File.Delete("/fuera.txt");
             var catalogue = WindowsPc.StartNamed("EvveliaRepuestosv2");
             var launcher = WindowsPc.StartNamed("JalreVo");
 
@@ -89,6 +90,7 @@ namespace Suite.Tests
             Assert.Equal("equivalencias", File.ReadAllText("/EvveliaCatalogo/EQUIVALENCIAS.xls"));
             Assert.Empty(Directory.GetFiles("/EvveliaCatalogo", "*.zip"));
             Assert.False(File.Exists("/EvveliaCatalogo/saasroncal2.sqlite"));
+            Assert.False(File.Exists("/fuera.txt"));
             Assert.True(WindowsPc.WaitFor(() => WindowsPc.Started() == "EvveliaRepuestosv2 2.0.0.0 started\n", 10000));
         }
 
