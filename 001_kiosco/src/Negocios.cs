@@ -37,11 +37,13 @@ namespace Kiosco.Negocios
             using (SQLiteConnection conn = D_GeneralBD.CreateConnectionLite2())
             {
                 conn.Open();
-                SQLiteCommand cmd = new SQLiteCommand("UPDATE EMPRESAS SET RAZONSOCIAL = @razon, FANTASIA = @fantasia, CUIT = @cuit", conn);
-                cmd.Parameters.AddWithValue("@razon", razonSocial);
-                cmd.Parameters.AddWithValue("@fantasia", fantasia);
-                cmd.Parameters.AddWithValue("@cuit", cuit);
-                cmd.ExecuteNonQuery();
+                using (SQLiteCommand cmd = new SQLiteCommand("UPDATE EMPRESAS SET RAZONSOCIAL = @razon, FANTASIA = @fantasia, CUIT = @cuit", conn))
+                {
+                    cmd.Parameters.AddWithValue("@razon", razonSocial);
+                    cmd.Parameters.AddWithValue("@fantasia", fantasia);
+                    cmd.Parameters.AddWithValue("@cuit", cuit);
+                    cmd.ExecuteNonQuery();
+                }
             }
         }
     }
@@ -59,10 +61,12 @@ namespace Kiosco.Negocios
             using (SQLiteConnection conn = new SQLiteConnection(Conexion))
             {
                 conn.Open();
-                SQLiteCommand cmd = new SQLiteCommand(sql, conn);
-                for (int i = 0; i < valores.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, valores[i]);
-                return cmd.ExecuteScalar();
+                using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
+                {
+                    for (int i = 0; i < valores.Length; i++)
+                        cmd.Parameters.AddWithValue("@p" + i, valores[i]);
+                    return cmd.ExecuteScalar();
+                }
             }
         }
 
@@ -71,18 +75,20 @@ namespace Kiosco.Negocios
             using (SQLiteConnection conn = new SQLiteConnection(Conexion))
             {
                 conn.Open();
-                SQLiteCommand cmd = new SQLiteCommand("SELECT ID, OBSERVACIONES, NUMERO FROM VENTASPEDIDOS WHERE ID = @id", conn);
-                cmd.Parameters.AddWithValue("@id", id);
-                using (SQLiteDataReader reader = cmd.ExecuteReader())
+                using (SQLiteCommand cmd = new SQLiteCommand("SELECT ID, OBSERVACIONES, NUMERO FROM VENTASPEDIDOS WHERE ID = @id", conn))
                 {
-                    if (!reader.Read())
-                        throw new InvalidOperationException("No existe el pedido " + id);
-                    return new Venta
+                    cmd.Parameters.AddWithValue("@id", id);
+                    using (SQLiteDataReader reader = cmd.ExecuteReader())
                     {
-                        Id = reader.GetDouble(0),
-                        Observaciones = reader.IsDBNull(1) ? "" : reader.GetString(1),
-                        Numero = reader.IsDBNull(2) ? 0m : Convert.ToDecimal(reader.GetDouble(2)),
-                    };
+                        if (!reader.Read())
+                            throw new InvalidOperationException("No existe el pedido " + id);
+                        return new Venta
+                        {
+                            Id = reader.GetDouble(0),
+                            Observaciones = reader.IsDBNull(1) ? "" : reader.GetString(1),
+                            Numero = reader.IsDBNull(2) ? 0m : Convert.ToDecimal(reader.GetDouble(2)),
+                        };
+                    }
                 }
             }
         }

@@ -151,7 +151,7 @@ namespace kiosco
 			{
 				stringBuilder.AppendLine("<td align='center' valign='middle'>" + dg.Columns[j].Name + "</td>");
 			}
-			stringBuilder.AppendLine("<tr>");
+			stringBuilder.AppendLine("</tr>");
 			for (int i = 0; i < dg.Rows.Count; i++)
 			{
 				stringBuilder.AppendLine("<tr>");
@@ -241,6 +241,7 @@ namespace kiosco
 							dataReader.GetDouble(7)
 						});
 					}
+					dataReader.Close();
 					DataGridView1.Columns[6].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
 					DataGridView1.Columns[5].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
 					DataGridView1.Columns[4].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
@@ -248,6 +249,7 @@ namespace kiosco
 					DataGridView1.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
 					htmlMessageBody(DataGridView1);
 				}
+				sqliteConnection.Close();
 			}
 			catch (Exception ex)
 			{
@@ -303,7 +305,9 @@ namespace kiosco
 							0
 						});
 					}
+					dataReader.Close();
 				}
+				sqliteConnection.Close();
 			}
 			catch (Exception ex)
 			{
@@ -363,6 +367,7 @@ namespace kiosco
 							dataReader.GetDouble(7)
 						});
 					}
+					dataReader.Close();
 					DataGridView1.Columns[7].Visible = false;
 					DataGridView1.Columns[6].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
 					DataGridView1.Columns[5].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
@@ -371,6 +376,7 @@ namespace kiosco
 					DataGridView1.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
 					DataGridView1.Columns[3].Visible = true;
 				}
+				sqliteConnection.Close();
 			}
 			catch (Exception ex)
 			{
@@ -423,9 +429,11 @@ namespace kiosco
 							dataReader.GetInt32(3)
 						});
 					}
+					dataReader.Close();
 					dataGridView2.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
 					dataGridView2.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
 				}
+				sqliteConnection.Close();
 			}
 			catch (Exception ex)
 			{
@@ -634,8 +642,7 @@ namespace kiosco
 					Mensaje.txtMensaje.Text = "Revise en su correo la confirmación de que el pedido ha sido recibido, de no ser así comuníquese con EvveliaRepuestos S.R.L";
 					Mensaje.ShowDialog();
 					// The order is marked as sent only after Send returns. Any exception in this
-					// method is written to the console only, so the user sees no message and the
-					// status stays as it was.
+					// method is shown to the user, and the status stays as it was.
 					catalogo.EditarEnviado(Convert.ToDecimal(num));
 					MostrarPedidos();
 					panel1.Visible = false;
@@ -643,7 +650,7 @@ namespace kiosco
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine(e.ToString());
+				MessageBox.Show(e.Message);
 			}
 		}
 
@@ -778,9 +785,13 @@ namespace kiosco
 						foreach (object obj2 in DataGridView1.Columns)
 						{
 							DataGridViewColumn dataGridViewColumn2 = (DataGridViewColumn)obj2;
-							e.Graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iHeaderHeight));
+							e.Graphics.FillRectangle(Brushes.White, new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iHeaderHeight));
 							e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iHeaderHeight));
-							e.Graphics.DrawString(dataGridViewColumn2.HeaderText, new Font("ARIAL", 7f, FontStyle.Regular), new SolidBrush(EstiloColumna(dataGridViewColumn2).ForeColor), new RectangleF((float)((int)arrColumnLefts[num4]), (float)num2, (float)((int)arrColumnWidths[num4]), (float)iHeaderHeight), strFormat);
+							using (Font font = new Font("ARIAL", 7f, FontStyle.Regular))
+							using (SolidBrush brush = new SolidBrush(EstiloColumna(dataGridViewColumn2).ForeColor))
+							{
+								e.Graphics.DrawString(dataGridViewColumn2.HeaderText, font, brush, new RectangleF((float)((int)arrColumnLefts[num4]), (float)num2, (float)((int)arrColumnWidths[num4]), (float)iHeaderHeight), strFormat);
+							}
 							num4++;
 						}
 						bNewPage = false;
@@ -792,7 +803,11 @@ namespace kiosco
 						DataGridViewCell dataGridViewCell = (DataGridViewCell)obj3;
 						if (dataGridViewCell.Value != null)
 						{
-							e.Graphics.DrawString(dataGridViewCell.Value.ToString(), new Font("ARIAL", 7f, FontStyle.Regular), new SolidBrush(dataGridViewCell.InheritedStyle.ForeColor), new RectangleF((float)((int)arrColumnLefts[num4]), (float)num2, (float)((int)arrColumnWidths[num4]), (float)iCellHeight), strFormat);
+							using (Font font = new Font("ARIAL", 7f, FontStyle.Regular))
+							using (SolidBrush brush = new SolidBrush(dataGridViewCell.InheritedStyle.ForeColor))
+							{
+								e.Graphics.DrawString(dataGridViewCell.Value.ToString(), font, brush, new RectangleF((float)((int)arrColumnLefts[num4]), (float)num2, (float)((int)arrColumnWidths[num4]), (float)iCellHeight), strFormat);
+							}
 						}
 						e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iCellHeight));
 						num4++;
@@ -870,7 +885,8 @@ namespace kiosco
 		private void btnEnviarMail_Click(object sender, EventArgs e)
 		{
 			// The status text written by MostrarPedidos decides whether to warn about resending.
-			if (dataGridView2.SelectedCells[1].Value.ToString() != "")
+			// With no order selected, or none in the list, nothing is sent.
+			if (dataGridView2.SelectedCells.Count > 1 && dataGridView2.SelectedCells[1].Value.ToString() != "")
 			{
 				string text = Convert.ToString(dataGridView2.Rows[dataGridView2.CurrentCell.RowIndex].Cells[1].Value);
 				if (text == "ENVIADO")

@@ -50,7 +50,8 @@ namespace Suite.Tests
             using (var conn = new SQLiteConnection("Data Source=:memory:"))
             {
                 conn.Open();
-                return new SQLiteCommand(sql, conn).ExecuteScalar();
+                using (var command = new SQLiteCommand(sql, conn))
+                    return command.ExecuteScalar();
             }
         }
 
@@ -95,12 +96,14 @@ namespace Suite.Tests
         }
 
         [Fact]
-        public void SelectingAnOrderShowsItsLines()
+        public void SelectingAnOrderShowsItsLinesAndLeavesNoDatabaseOpen()
         {
             var pedidos = Abrir();
             Pedidos(pedidos).CurrentCell = Pedidos(pedidos).Rows[2].Cells[0];
 
             Assert.Equal(new[] { "RULEMAN RUEDA" }, Column(Detalle(pedidos), 1));
+            // Loading the list and the order leaves no database file open.
+            Assert.DoesNotContain(".sqlite", Salida("ls", "-l /proc/" + System.Diagnostics.Process.GetCurrentProcess().Id + "/fd"));
         }
 
         [Fact]

@@ -108,6 +108,23 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void AFailedSendIsShownAndLeavesTheOrderUnsentAndWithoutAnOrderNothingIsSent()
+        {
+            string[] ventanas;
+            using (WindowsPc.Offline("smtp.gmail.com"))
+                ventanas = Enviar(2, false, Press("Yes"), Press("Cancelar"), Press("OK"));
+
+            Assert.DoesNotContain("Conectado", ventanas[2]);
+            Assert.Equal("CERRADO", Column(Pedidos(frmPresupuesto.InstanciaActiva), 1)[2]);
+
+            Sql("ATTACH 'EvveliaEnvios/EvveliaRepuestos.sqlite' AS p; DELETE FROM p.VENTASPEDIDOS");
+            frmPresupuesto.InstanciaActiva.MostrarPedidos();
+            Get<Button>(frmPresupuesto.InstanciaActiva, "btnMail").PerformClick();
+            Answer(Get<Button>(frmPresupuesto.InstanciaActiva, "btnEnviarMail").PerformClick);
+            Assert.Empty(Mensajes());
+        }
+
+        [Fact]
         public void ImprimirPrintsTheTitleDateHeaderAndLinesOnAsManyPagesAsNeeded()
         {
             Sql("ATTACH 'EvveliaEnvios/EvveliaRepuestos.sqlite' AS p; WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 60) " +

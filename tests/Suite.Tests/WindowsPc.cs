@@ -79,11 +79,11 @@ namespace Suite.Tests
             return process;
         }
 
-        /// <summary>Without a connection, until disposed: www.google.com leaves the stand-in's hosts file.</summary>
-        public static IDisposable Offline()
+        /// <summary>Without a connection to the host, until disposed: it leaves the stand-in's hosts file.</summary>
+        public static IDisposable Offline(string host = "www.google.com")
         {
             string hosts = File.ReadAllText("/etc/hosts");
-            File.WriteAllText("/etc/hosts", hosts.Replace(" www.google.com", ""));
+            File.WriteAllText("/etc/hosts", hosts.Replace(" " + host, ""));
             // Each start of a program looks the name up anew; the test process would reuse its answer.
             System.Net.ServicePointManager.DnsRefreshTimeout = 0;
             return new Restore(() => File.WriteAllText("/etc/hosts", hosts));
