@@ -8,7 +8,7 @@ namespace chequearyabrirlupa {
             if (IsExecutingApplication()) {
             }
             else {
-                bool opening = AbrirAplicacion();
+                AbrirAplicacion();
             }
         }
 
