@@ -56,23 +56,23 @@ private static Process[] processes;
        try
        {
 
-           Process prueba = new Process();
+           Process catalogo = new Process();
 
-           prueba.StartInfo.FileName = ruta;
-           prueba.StartInfo.UseShellExecute = false;
-           prueba.StartInfo.RedirectStandardInput = true;
-           prueba.StartInfo.RedirectStandardOutput = true;
-           prueba.StartInfo.RedirectStandardError = true;
-           prueba.StartInfo.CreateNoWindow = true;
+           catalogo.StartInfo.FileName = ruta;
+           catalogo.StartInfo.UseShellExecute = false;
+           catalogo.StartInfo.RedirectStandardInput = true;
+           catalogo.StartInfo.RedirectStandardOutput = true;
+           catalogo.StartInfo.RedirectStandardError = true;
+           catalogo.StartInfo.CreateNoWindow = true;
 
-           prueba.Start();
+           catalogo.Start();
            // Blocks until the catalogue exits, so this updater stays alive for the whole session.
-           prueba.WaitForExit();
+           catalogo.WaitForExit();
 
-           Console.WriteLine(prueba.StandardOutput.ReadToEnd());
-           Console.WriteLine(prueba.StandardError.ReadToEnd());
+           Console.WriteLine(catalogo.StandardOutput.ReadToEnd());
+           Console.WriteLine(catalogo.StandardError.ReadToEnd());
 
-           prueba.Close();
+           catalogo.Close();
 
         
        }
@@ -85,22 +85,22 @@ private static Process[] processes;
        try
        {
 
-           Process prueba = new Process();
+           Process ayuda = new Process();
 
-           prueba.StartInfo.FileName = ruta2;
-           prueba.StartInfo.UseShellExecute = false;
-           prueba.StartInfo.RedirectStandardInput = true;
-           prueba.StartInfo.RedirectStandardOutput = true;
-           prueba.StartInfo.RedirectStandardError = true;
-           prueba.StartInfo.CreateNoWindow = true;
+           ayuda.StartInfo.FileName = ruta2;
+           ayuda.StartInfo.UseShellExecute = false;
+           ayuda.StartInfo.RedirectStandardInput = true;
+           ayuda.StartInfo.RedirectStandardOutput = true;
+           ayuda.StartInfo.RedirectStandardError = true;
+           ayuda.StartInfo.CreateNoWindow = true;
 
-           prueba.Start();
-           prueba.WaitForExit();
+           ayuda.Start();
+           ayuda.WaitForExit();
 
-           Console.WriteLine(prueba.StandardOutput.ReadToEnd());
-           Console.WriteLine(prueba.StandardError.ReadToEnd());
+           Console.WriteLine(ayuda.StandardOutput.ReadToEnd());
+           Console.WriteLine(ayuda.StandardError.ReadToEnd());
 
-           prueba.Close();
+           ayuda.Close();
 
        }
        catch (Exception)
@@ -133,12 +133,12 @@ public static void CerrarAplicacion()
 
 
         //PARCHE
-        string procName2 = "jallevanMB";
+        string nombreBase = "jallevanMB";
 
 // Eliminar i Remplazar archivo .SQlite //
 
 
-            FileInfo archivoroncal = new FileInfo(@"c://MileNo//" + procName2 + "2.zip");
+            FileInfo archivoroncal = new FileInfo(@"c://MileNo//" + nombreBase + "2.zip");
 
 
 
@@ -146,32 +146,31 @@ public static void CerrarAplicacion()
             if (archivoroncal.Exists)
             {               
 
-                string DestinoEvvelia = @"c://MileNo//" + procName2 + "2.sqlite";
-                string DestinodelZipEvvelia = @"c://MileNo//" + procName2 + "2.zip";
-                 string boton2 = procName2;
+                string DestinoEvvelia = @"c://MileNo//" + nombreBase + "2.sqlite";
+                string DestinodelZipEvvelia = @"c://MileNo//" + nombreBase + "2.zip";
 
                //Descomprimir 
-                UnZipFiles(@"C:\\MileNo\\" + procName2 + "2.zip", @"C:\\MileNo\\", "", true);
+                UnZipFiles(@"C:\\MileNo\\" + nombreBase + "2.zip", @"C:\\MileNo\\", "", true);
 
 
      //El archivo que sale del Zip (en este caso el jallevanMB2.sqlite) lo copia como jallevanMB.sqlite y lo remplaza
      //El archivo del Zip (en este caso el jallevanMB2.zip) lo Elimina
                 
                 FileInfo archivoroncal2 = new FileInfo(DestinoEvvelia);
-                FileInfo archivozicp = new FileInfo(DestinodelZipEvvelia);
+                FileInfo archivoZip = new FileInfo(DestinodelZipEvvelia);
 
-                // Strips the "2" from the name, so the extracted jallevanMB2.sqlite is copied over
+                // The name without the "2", so the extracted jallevanMB2.sqlite is copied over
                 // jallevanMB.sqlite, replacing the live database.
-                boton2 = @"c://MileNo//" + boton2 + ".sqlite";
+                string DestinoBase = @"c://MileNo//" + nombreBase + ".sqlite";
 
-                archivoroncal2.CopyTo(boton2, true);
+                archivoroncal2.CopyTo(DestinoBase, true);
                 archivoroncal2.Delete();
                 // The zip is usually already gone by now, and FileInfo.Delete does not throw for a
                 // missing file.
-                archivozicp.Delete();
+                archivoZip.Delete();
 
                 archivoroncal2 = null;
-                archivozicp = null;
+                archivoZip = null;
 
                 
             }
@@ -185,11 +184,11 @@ public static void CerrarAplicacion()
 
     public void AbrirAplicacion()
     {
-        Process prueba = new Process();
+        Process catalogo = new Process();
 
-            prueba.StartInfo.FileName = ruta;
-            prueba.Start();
-            prueba.WaitForExit();
+            catalogo.StartInfo.FileName = ruta;
+            catalogo.Start();
+            catalogo.WaitForExit();
 
 
 
@@ -218,17 +217,14 @@ public static void CerrarAplicacion()
                 if (password != null && password != string.Empty)
                     s.Password = password;
                 ZipEntry theEntry;
-                string tmpEntry = String.Empty;
                 while ((theEntry = s.GetNextEntry()) != null)
                 {
-                    string directoryName = outputFolder;
-
                     // Directory entries give an empty file name and are not written as files.
                     string fileName =Path.GetFileName(theEntry.Name);
                     // create directory
-                    if (directoryName != "")
+                    if (outputFolder != "")
                     {
-                        Directory.CreateDirectory(directoryName);
+                        Directory.CreateDirectory(outputFolder);
                     }
                     if (fileName != String.Empty)
                     {
