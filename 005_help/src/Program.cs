@@ -19,14 +19,14 @@ namespace help
             try
             {
                 Thread.Sleep(300);
-                String ip = "jallevanEvvelia2";
+                String archivo = "jallevanEvvelia2";
                 // Element 0 is the program path, so this only runs when at least one argument was
                 // passed. The last argument then wins as the archive name.
                 if (Environment.GetCommandLineArgs().Length > 1)
                 {
                     foreach (var item in Environment.GetCommandLineArgs())
                     {
-                        ip = item;
+                        archivo = item;
                     }
                 }
                 // Killing runs on a background thread; Main waits for it before the copies start,
@@ -38,7 +38,7 @@ namespace help
 
                 Console.ForegroundColor = ConsoleColor.Blue;
 
-                File.Delete(@"C:\" + carpeta + @"\" + ip + ".zip");
+                File.Delete(@"C:\" + carpeta + @"\" + archivo + ".zip");
                 String orig = @"C:\\" + carpeta + @"\temp";
                 String targ = @"C:\\" + carpeta + @"\";
 
@@ -139,17 +139,14 @@ namespace help
             // Keeps only the file name, so any folder part in Archivo is ignored when building
             // both paths.
             Archivo = System.IO.Path.GetFileName(Archivo);
-            string strCurFile = Archivo;
-            string strFileName = Path;
-            string strNewFilePath = Destino;
-            string strPath = System.IO.Path.Combine(strFileName, strCurFile);
+            string strPath = System.IO.Path.Combine(Path, Archivo);
             // check to see if dir exists, if not create it
-            string destino = System.IO.Path.Combine(strNewFilePath, strCurFile);
-            if (!(System.IO.Directory.Exists(strNewFilePath)))
+            string strDestino = System.IO.Path.Combine(Destino, Archivo);
+            if (!(System.IO.Directory.Exists(Destino)))
             {
-                System.IO.Directory.CreateDirectory(strNewFilePath);
+                System.IO.Directory.CreateDirectory(Destino);
             }
-            System.IO.File.Copy(strPath, destino, true);
+            System.IO.File.Copy(strPath, strDestino, true);
         }
 
         private static void CerrarAplicacion()
