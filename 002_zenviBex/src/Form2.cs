@@ -82,14 +82,13 @@ namespace zenviBex
             //Start in Manual mode
             this.StartPosition = FormStartPosition.Manual;
             this.Location = new System.Drawing.Point(
-            System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width - this.Width,
-            System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height - this.Height);
+            desktopWorkingArea.Width - this.Width,
+            desktopWorkingArea.Height - this.Height);
         }
 
 
         public void Bajar()
         {
-            List<string> lstMensajes = new List<string>();
             try
             {
                 string userName = "FTP_USER";
@@ -108,7 +107,6 @@ namespace zenviBex
 
                 string[] filesToDnld = GetFilesToDownload(tmp);
 
-                int numFiles = filesToDnld.Length;
                 foreach (string file in filesToDnld)
                 {
                     DownloadFTP(savepath, directory + "/" + file, userName, password);
@@ -122,8 +120,6 @@ namespace zenviBex
         private bool BajarBD()
         {
             bool bDescarga = false;
-            Version newVersion = null;
-            string xmlUrl = "";
             string fechabd = "";
             XmlTextReader textReader = new XmlTextReader(NombreRutaXMLBD);
             textReader.DtdProcessing = DtdProcessing.Ignore;
@@ -156,9 +152,7 @@ namespace zenviBex
                 DateTime dtXML;
                 DateTime.TryParse(fechabd, out dtXML);
                 FileInfo fArchivo1 = new FileInfo("c://EvveliaCatalogo//saasroncal.sqlite");
-                System.DateTime dtCreacion = fArchivo1.CreationTime;
-                dtCreacion = fArchivo1.LastAccessTime;
-                dtCreacion = fArchivo1.LastWriteTime;
+                System.DateTime dtCreacion = fArchivo1.LastWriteTime;
                 if (dtXML.CompareTo(dtCreacion) > 0)
                 {
                     //Version nueva encontrada
@@ -219,13 +213,6 @@ namespace zenviBex
             // A memoria u a la hora de bajar el catalogo
             CerrarAplicacion();
 
-            try
-            {
-            }
-            catch (Exception exx)
-            {
-                MessageBox.Show(exx.Message);
-            }
             worker.ReportProgress(10);
             try { lstMensajes.Add("Creando de archivos"); }
             catch (Exception ex2) { worker.ReportProgress(9); _items.Add("Error_Al Crear de archivos"); }
@@ -242,8 +229,6 @@ namespace zenviBex
                 }
             }
             catch (Exception rex2) { MessageBox.Show(rex2.Message); }
-
-            bool actualizado = true;
 
             _items.Add("Integridad de archivos");
             worker.ReportProgress(20);
@@ -430,18 +415,14 @@ namespace zenviBex
                         int read;
                         long total = 0;
                         long bytesAll = Convert.ToInt64(wc.ResponseHeaders["Content-Length"]);
-                        var sp = Stopwatch.StartNew();
                         string strFactor = "";
                         while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
                         {
                             total += read;
                             fileStream.Write(buffer, 0, read);
-                            StringBuilder sb = new StringBuilder();
-                            sb.AppendLine(string.Format("Porcentaje {0:0%}", (double)total / bytesAll));
-                            strFactor = string.Format("{0:0%}", (double)total / bytesAll).ToString();
+                            strFactor = string.Format("{0:0%}", (double)total / bytesAll);
                             progressBar2.Value = Convert.ToInt32(strFactor.Replace('%', ' '));
                         }
-                        sp.Stop();
                     }
                 }
                 bBajo = true;
@@ -471,18 +452,14 @@ namespace zenviBex
                         int read;
                         long total = 0;
                         long bytesAll = Convert.ToInt64(wc.ResponseHeaders["Content-Length"]);
-                        var sp = Stopwatch.StartNew();
                         string strFactor = "";
                         while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
                         {
                             total += read;
                             fileStream.Write(buffer, 0, read);
-                            StringBuilder sb = new StringBuilder();
-                            sb.AppendLine(string.Format("Porcentaje  {0:0%}", (double)total / bytesAll));
-                            strFactor = string.Format("{0:0%}", (double)total / bytesAll).ToString();
+                            strFactor = string.Format("{0:0%}", (double)total / bytesAll);
                             progressBar2.Value = Convert.ToInt32(strFactor.Replace('%', ' '));
                         }
-                        sp.Stop();
 
                     }
 
@@ -498,18 +475,14 @@ namespace zenviBex
                         int read;
                         long total = 0;
                         long bytesAll = Convert.ToInt64(wc.ResponseHeaders["Content-Length"]);
-                        var sp = Stopwatch.StartNew();
                         string strFactor = "";
                         while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
                         {
                             total += read;
                             fileStream.Write(buffer, 0, read);
-                            StringBuilder sb = new StringBuilder();
-                            sb.AppendLine(string.Format("Porcentaje  {0:0%}", (double)total / bytesAll));
-                            strFactor = string.Format("{0:0%}", (double)total / bytesAll).ToString();
+                            strFactor = string.Format("{0:0%}", (double)total / bytesAll);
                             progressBar2.Value = Convert.ToInt32(strFactor.Replace('%', ' '));
                         }
-                        sp.Stop();
 
                     }
 
@@ -657,10 +630,8 @@ namespace zenviBex
             try
             {
                 Version newVersion = null;
-                string xmlUrl = "";
                 string fechabd = "";
-                xmlUrl = NombreRutaXML;
-                XmlTextReader textReader = new XmlTextReader(xmlUrl);
+                XmlTextReader textReader = new XmlTextReader(NombreRutaXML);
                 textReader.DtdProcessing = DtdProcessing.Ignore;
                 textReader.MoveToContent();
 
@@ -712,11 +683,9 @@ namespace zenviBex
             try
             {
                 Version newVersion = null;
-                string xmlUrl = "";
                 string fechabd = "";
 
-                xmlUrl = NombreRutaXML;
-                XmlTextReader textReader = new XmlTextReader(xmlUrl);
+                XmlTextReader textReader = new XmlTextReader(NombreRutaXML);
                 textReader.DtdProcessing = DtdProcessing.Ignore;
 
                 textReader.MoveToContent();
@@ -768,7 +737,6 @@ namespace zenviBex
 
         public static void DownloadFTP(string LocalDirectory, string RemoteFile, string Login, string Password)
         {
-            string strFactor = "";
             FtpWebRequest request = (FtpWebRequest)WebRequest.Create(RemoteFile);
             request.Credentials = new NetworkCredential(Login, Password);
             request.KeepAlive = false;
@@ -790,7 +758,6 @@ namespace zenviBex
                         {
                             saveTo.Write(buffer, 0, contentLen);
                             contentLen = readStream.Read(buffer, 0, buffLength);
-                            strFactor += 1.ToString();
                         }
                     }
                 }
@@ -821,12 +788,11 @@ namespace zenviBex
             string filesDirectory = @"c:\Distripedidos\Fotos";
 
             List<string> filesToDnld = new List<string>();
-            List<string> lstMensajes = new List<string>();
-            List<string> _sortedAxmlFiles = new List<string>();
+            List<string> nombresArchivos = new List<string>();
+            List<string> fechasArchivos = new List<string>();
             string fecha;
             string mes;
             string dia;
-            string nombreArchivo = "";
 
             char[] seps = { '\n', '\r' };
             string[] ftpListLines = ftpList.Split(seps);
@@ -838,14 +804,14 @@ namespace zenviBex
                 {
                     fechaCreacion = line.Substring(0, 8);// to get the last write lineInfo
                     nombre = line.Substring(39, line.Length - 39);
-                    _sortedAxmlFiles.Add(fechaCreacion);
-                    lstMensajes.Add(nombre);
+                    fechasArchivos.Add(fechaCreacion);
+                    nombresArchivos.Add(nombre);
                 }
             }
             int indiceFecha = 0;
-            foreach (string file1 in lstMensajes)
+            foreach (string file1 in nombresArchivos)
             {
-                string lastWriteDt = _sortedAxmlFiles[indiceFecha];
+                string lastWriteDt = fechasArchivos[indiceFecha];
 
                 dia = lastWriteDt.Substring(0, 2);
                 mes = lastWriteDt.Substring(3, 2);
@@ -887,7 +853,6 @@ namespace zenviBex
         }
         public void BajarFotos()
         {
-            List<string> lstMensajes = new List<string>();
             try
             {
                 string userName = "FTP_USER";
@@ -917,7 +882,6 @@ namespace zenviBex
         }
         public void BajarFotosMarcas()
         {
-            List<string> lstMensajes = new List<string>();
             try
             {
                 string userName = "FTP_USER";
@@ -959,7 +923,6 @@ namespace zenviBex
 
         private void ProcessFileMethod(object sender, ScanEventArgs args)
         {
-            string name = args.Name;
             if (_stop)
             {
                 args.ContinueRunning = false;
@@ -972,9 +935,9 @@ namespace zenviBex
             {
                 Thread.Sleep(1500);
                 // Descomprime
-                ICSharpCode.SharpZipLib.Zip.FastZip zz = new ICSharpCode.SharpZipLib.Zip.FastZip();
+                ICSharpCode.SharpZipLib.Zip.FastZip fastZip = new ICSharpCode.SharpZipLib.Zip.FastZip();
                 string strFiltro = "";
-                zz.ExtractZip(strNombredelArchivoZipeado, strNombredelaCarpetaaCrear, strFiltro);
+                fastZip.ExtractZip(strNombredelArchivoZipeado, strNombredelaCarpetaaCrear, strFiltro);
             }
             catch (Exception ex)
             {
@@ -999,7 +962,6 @@ namespace zenviBex
 
         private void CompletarMarcas()
         {
-            bool bModificado = false;
             FileInfo fArchivo1 = new FileInfo(@"c://" + NombreCarpeta + "//" + NombreBD + @".sqlite");
             if (fArchivo1.Exists)
             {
@@ -1031,13 +993,13 @@ namespace zenviBex
 
                 // SI HAY NOMBRES CON TILDES CAMBIALOS
 
-                sqlCopiarCodigoGrupoAlternativo = @"update articulos 
+                SQL = @"update articulos 
                 set nombre=
                 (SELECT REPLACE( REPLACE( REPLACE( REPLACE( REPLACE 
                 ((NOMBRE),'Á','A'), 'É','E'),'Í','I'),'Ó','O'),'Ú','U') 
                 FROM ARTICULOS a where a.id=articulos.id )";
 
-                objBD.SQLExecuteLite(sqlCopiarCodigoGrupoAlternativo);
+                objBD.SQLExecuteLite(SQL);
 
                 // Verificar si los codigos de barras de los articulos estan vacios y cargarlos.... 
                 SQL = "SELECT count( * ) as num   FROM articulos WHERE codigobarra ISNULL;";
@@ -1048,7 +1010,6 @@ namespace zenviBex
                     SQL = @"UPDATE articulos SET codigobarra = (SELECT marcas.descripcion FROM marcas
                                 WHERE marcas.codigomarca = articulos.marcaid) WHERE codigobarra ISNULL";
                     objBD.SQLExecuteLite(SQL);
-                    bModificado = true;
                 }
 
             }
@@ -1064,15 +1025,13 @@ namespace zenviBex
             if (password != null && password != String.Empty)
                 s.Password = password;
             ZipEntry theEntry;
-            string tmpEntry = String.Empty;
             while ((theEntry = s.GetNextEntry()) != null)
             {
-                string directoryName = outputFolder;
                 string fileName = Path.GetFileName(theEntry.Name);
                 // create directory 
-                if (directoryName != "")
+                if (outputFolder != "")
                 {
-                    Directory.CreateDirectory(directoryName);
+                    Directory.CreateDirectory(outputFolder);
                 }
                 if (fileName != String.Empty)
                 {
@@ -1080,11 +1039,11 @@ namespace zenviBex
                     if (theEntry.Name.IndexOf(".ini") < 0)
                     {
 
-                        string fullPath = directoryName + "\\" + theEntry.Name;
+                        string fullPath = outputFolder + "\\" + theEntry.Name;
                         fullPath = fullPath.Replace("\\ ", "\\");
                         // Entries whose resolved path falls outside the target folder, such as
                         // "..\x", are skipped rather than written.
-                        string basePath = Path.GetFullPath(directoryName + "\\").TrimEnd('\\', '/') + "\\";
+                        string basePath = Path.GetFullPath(outputFolder + "\\").TrimEnd('\\', '/') + "\\";
                         if (!Path.GetFullPath(fullPath).StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
                             continue;
                         string fullDirPath = Path.GetDirectoryName(fullPath);
@@ -1124,14 +1083,13 @@ namespace zenviBex
             {
                 string NombreBaseAComparar = @"c://" + NombreCarpeta + "//" + NombreBD + "2" + ".sqlite";
                 string NombreComprimidoAComparar = @"c://" + NombreCarpeta + "//" + NombreBD + "2" + ".zip";
-                string NombreCarpetaAComparar = NombreCarpeta;
                 FileInfo fArchivoBase = new FileInfo(NombreBaseAComparar);
                 FileInfo fArchivoComprimido = new FileInfo(NombreComprimidoAComparar);
                 try
                 {
                     UnZipFiles(@"C:\\" + NombreCarpeta + @"\" + NombreBD + @"2.zip", @"C:\\" + NombreCarpeta + @"\", "", true);
-                    NombreCarpetaAComparar = @"c://" + NombreCarpeta + "//" + NombreBD + ".sqlite";
-                    fArchivoBase.CopyTo(NombreCarpetaAComparar, true);
+                    string NombreBaseDestino = @"c://" + NombreCarpeta + "//" + NombreBD + ".sqlite";
+                    fArchivoBase.CopyTo(NombreBaseDestino, true);
                     // -------------------------------Borrar la base y renombrar a la base original                    
                     fArchivoBase.Delete();
                     fArchivoComprimido.Delete();
@@ -1316,9 +1274,9 @@ namespace zenviBex
         }
         private void copiarArchivos()
         {
-            Thread process = new Thread(new ThreadStart(CerrarAplicacion));
-            process.IsBackground = true;
-            process.Start();
+            Thread hilo = new Thread(new ThreadStart(CerrarAplicacion));
+            hilo.IsBackground = true;
+            hilo.Start();
 
             Console.ForegroundColor = ConsoleColor.Blue;
 
