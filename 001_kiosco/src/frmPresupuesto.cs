@@ -92,7 +92,7 @@ namespace kiosco
 				DataTable dtlite2 = objBD.GetDTLite2(sQL);
 				if (dtlite2.Rows.Count > 0)
 				{
-					return result = Convert.ToDouble(dtlite2.Rows[0]["descuento"]);
+					return Convert.ToDouble(dtlite2.Rows[0]["descuento"]);
 				}
 				result = 0.0;
 			}
@@ -115,7 +115,7 @@ namespace kiosco
 				DataTable dtlite2 = objBD.GetDTLite2(sQL);
 				if (dtlite2.Rows.Count > 0)
 				{
-					return result = Convert.ToDouble(dtlite2.Rows[0]["Rentabilidad"]);
+					return Convert.ToDouble(dtlite2.Rows[0]["Rentabilidad"]);
 				}
 				result = 0.0;
 			}
@@ -128,14 +128,14 @@ namespace kiosco
 
 		private double MostrarDescuentos(double Precio, string MarcaId)
 		{
-			double num = Convert.ToDouble(label5.Text);
-			double num2 = Convert.ToDouble(label6.Text);
-			double num3 = Convert.ToDouble(label7.Text);
-			double num4 = 0.0;
+			double dto1 = Convert.ToDouble(label5.Text);
+			double dto2 = Convert.ToDouble(label6.Text);
+			double iva = Convert.ToDouble(label7.Text);
+			double precioDto1 = 0.0;
 			double rentabilidad = GetMarcasRentabilidad(MarcaId);
 			double descuento = GetMarcasDescuento(MarcaId);
-			num4 += Math.Round(Precio * (1.0 - num / 100.0), 2);
-			return Math.Round(num4 * (1.0 - num2 / 100.0) * (1.0 - descuento / 100.0), 2);
+			precioDto1 += Math.Round(Precio * (1.0 - dto1 / 100.0), 2);
+			return Math.Round(precioDto1 * (1.0 - dto2 / 100.0) * (1.0 - descuento / 100.0), 2);
 		}
 
 		/// <summary>
@@ -155,9 +155,8 @@ namespace kiosco
 			for (int i = 0; i < dg.Rows.Count; i++)
 			{
 				stringBuilder.AppendLine("<tr>");
-				foreach (object obj in dg.Rows[i].Cells)
+				foreach (DataGridViewCell dataGridViewCell in dg.Rows[i].Cells)
 				{
-					DataGridViewCell dataGridViewCell = (DataGridViewCell)obj;
 					stringBuilder.AppendLine("<td align='center' valign='middle'>" + dataGridViewCell.Value.ToString() + "</td>");
 				}
 				stringBuilder.AppendLine("</tr>");
@@ -186,7 +185,7 @@ namespace kiosco
 		{
 			try
 			{
-				double num = 0.0;
+				double precioFinal = 0.0;
 				MostrarConfiguracion();
 				SQLiteConnection sqliteConnection = new SQLiteConnection("Data Source=c:\\EvveliaRepuestos\\saasroncal.sqlite");
 				sqliteConnection.Open();
@@ -201,8 +200,7 @@ namespace kiosco
 					// precio, 6 is the brand id and 7 is the order id. Null article codes and
 					// brand ids come back as '0' and '-', so GetString never meets NULL. The
 					// discount is applied to the line subtotal, not the unit price.
-					string text = "select case when ARTICULOS.CODIGOPARTICULAR  isnull then '0' else ARTICULOS.CODIGOPARTICULAR end CODIGOPARTICULAR,\r\n                        second.VENTASPEDIDOSRENGLONES.NOMBRE,\r\n                        case when Marcas.descripcion  isnull then '-' else Marcas.descripcion end Marca,                       \r\n                        VENTASPEDIDOSRENGLONES.cantidad,VENTASPEDIDOSRENGLONES.precio,\r\n                        VENTASPEDIDOSRENGLONES.cantidad*VENTASPEDIDOSRENGLONES.precio as SubTotal,\r\n                        case when MAIN.ARTICULOS.marcaid  isnull then '-' else MAIN.ARTICULOS.marcaid end MarcaId,                        \r\n                        VENTASPEDIDOSRENGLONES.ventaid\r\n                     from VENTASPEDIDOS\r\n                     INNER JOIN VENTASPEDIDOSRENGLONES ON second.VENTASPEDIDOSRENGLONES.VENTAID=second.VENTASPEDIDOS.ID  \r\n                     LEFT JOIN MAIN.ARTICULOS ON  second.VENTASPEDIDOSRENGLONES.ARTICULOID=  MAIN.ARTICULOS.CODIGOPARTICULAR   \r\n                     LEFT JOIN MAIN.MARCAS ON main.marcas.codigomarca=  MAIN.ARTICULOS.marcaid\r\n                      where second.VENTASPEDIDOSRENGLONES.VENTAID=" + VentaId.ToString();
-					dbCommand.CommandText = text;
+					dbCommand.CommandText = "select case when ARTICULOS.CODIGOPARTICULAR  isnull then '0' else ARTICULOS.CODIGOPARTICULAR end CODIGOPARTICULAR,\r\n                        second.VENTASPEDIDOSRENGLONES.NOMBRE,\r\n                        case when Marcas.descripcion  isnull then '-' else Marcas.descripcion end Marca,                       \r\n                        VENTASPEDIDOSRENGLONES.cantidad,VENTASPEDIDOSRENGLONES.precio,\r\n                        VENTASPEDIDOSRENGLONES.cantidad*VENTASPEDIDOSRENGLONES.precio as SubTotal,\r\n                        case when MAIN.ARTICULOS.marcaid  isnull then '-' else MAIN.ARTICULOS.marcaid end MarcaId,                        \r\n                        VENTASPEDIDOSRENGLONES.ventaid\r\n                     from VENTASPEDIDOS\r\n                     INNER JOIN VENTASPEDIDOSRENGLONES ON second.VENTASPEDIDOSRENGLONES.VENTAID=second.VENTASPEDIDOS.ID  \r\n                     LEFT JOIN MAIN.ARTICULOS ON  second.VENTASPEDIDOSRENGLONES.ARTICULOID=  MAIN.ARTICULOS.CODIGOPARTICULAR   \r\n                     LEFT JOIN MAIN.MARCAS ON main.marcas.codigomarca=  MAIN.ARTICULOS.marcaid\r\n                      where second.VENTASPEDIDOSRENGLONES.VENTAID=" + VentaId.ToString();
 					DataGridView1.ColumnCount = 8;
 					DbDataReader dataReader = dbCommand.ExecuteReader();
 					DataGridView1.Columns[0].Name = "Codigo";
@@ -228,7 +226,7 @@ namespace kiosco
 					DataGridView1.Rows.Clear();
 					while (dataReader.Read())
 					{
-						num = MostrarDescuentos(dataReader.GetDouble(5), dataReader.GetString(6));
+						precioFinal = MostrarDescuentos(dataReader.GetDouble(5), dataReader.GetString(6));
 						DataGridView1.Rows.Add(new object[]
 						{
 							dataReader.GetString(0),
@@ -237,7 +235,7 @@ namespace kiosco
 							dataReader.GetDouble(3),
 							dataReader.GetDouble(4),
 							dataReader.GetDouble(5),
-							num,
+							precioFinal,
 							dataReader.GetDouble(7)
 						});
 					}
@@ -273,8 +271,7 @@ namespace kiosco
 				{
 					dbCommand.CommandText = "ATTACH DATABASE 'C:\\EvveliaEnvios\\EvveliaRepuestos.sqlite' AS [second]";
 					dbCommand.ExecuteNonQuery();
-					string text = "select \r\n                            case when ARTICULOS.CODIGOPARTICULAR  isnull then '0' else ARTICULOS.CODIGOPARTICULAR end CODIGOPARTICULAR,\r\n                            second.VENTASPEDIDOSRENGLONES.Nombre,\r\n                            VENTASPEDIDOSRENGLONES.cantidad,\r\n                            0 as Bonificacion,\r\n                            second.VENTASPEDIDOSRENGLONES.precio as Precio,\r\n                            VENTASPEDIDOSRENGLONES.cantidad*   second.VENTASPEDIDOSRENGLONES.precio as Importe,\r\n                            0 as Gtia\r\n                        \r\n                     from VENTASPEDIDOS\r\n                     INNER JOIN VENTASPEDIDOSRENGLONES ON second.VENTASPEDIDOSRENGLONES.VENTAID=second.VENTASPEDIDOS.ID  \r\n                     LEFT JOIN MAIN.ARTICULOS ON  second.VENTASPEDIDOSRENGLONES.ARTICULOID=  MAIN.ARTICULOS.CODIGOPARTICULAR   \r\n                     LEFT JOIN MAIN.MARCAS ON main.marcas.codigomarca=  MAIN.ARTICULOS.marcaid\r\n                      where second.VENTASPEDIDOSRENGLONES.VENTAID=" + VentaId.ToString();
-					dbCommand.CommandText = text;
+					dbCommand.CommandText = "select \r\n                            case when ARTICULOS.CODIGOPARTICULAR  isnull then '0' else ARTICULOS.CODIGOPARTICULAR end CODIGOPARTICULAR,\r\n                            second.VENTASPEDIDOSRENGLONES.Nombre,\r\n                            VENTASPEDIDOSRENGLONES.cantidad,\r\n                            0 as Bonificacion,\r\n                            second.VENTASPEDIDOSRENGLONES.precio as Precio,\r\n                            VENTASPEDIDOSRENGLONES.cantidad*   second.VENTASPEDIDOSRENGLONES.precio as Importe,\r\n                            0 as Gtia\r\n                        \r\n                     from VENTASPEDIDOS\r\n                     INNER JOIN VENTASPEDIDOSRENGLONES ON second.VENTASPEDIDOSRENGLONES.VENTAID=second.VENTASPEDIDOS.ID  \r\n                     LEFT JOIN MAIN.ARTICULOS ON  second.VENTASPEDIDOSRENGLONES.ARTICULOID=  MAIN.ARTICULOS.CODIGOPARTICULAR   \r\n                     LEFT JOIN MAIN.MARCAS ON main.marcas.codigomarca=  MAIN.ARTICULOS.marcaid\r\n                      where second.VENTASPEDIDOSRENGLONES.VENTAID=" + VentaId.ToString();
 					dataGridView3.Rows.Clear();
 					dataGridView3.ColumnCount = 7;
 					DbDataReader dataReader = dbCommand.ExecuteReader();
@@ -319,7 +316,7 @@ namespace kiosco
 		{
 			try
 			{
-				double num = 0.0;
+				double precioFinal = 0.0;
 				MostrarConfiguracion();
 				SQLiteConnection sqliteConnection = new SQLiteConnection("Data Source=c:\\EvveliaRepuestos\\saasroncal.sqlite");
 				sqliteConnection.Open();
@@ -328,8 +325,7 @@ namespace kiosco
 					dbCommand.CommandText = "ATTACH DATABASE 'C:\\EvveliaEnvios\\EvveliaRepuestos.sqlite' AS [second]";
 					dbCommand.ExecuteNonQuery();
 					// Lists the lines of every order whose enuso is NULL, not just a single order.
-					string text = "select case when ARTICULOS.CODIGOPARTICULAR  isnull then '0' else ARTICULOS.CODIGOPARTICULAR end CODIGOPARTICULAR,\r\n                        second.VENTASPEDIDOSRENGLONES.NOMBRE,\r\n                        case when Marcas.descripcion  isnull then '-' else Marcas.descripcion end Marca,\r\n                       \r\n                        VENTASPEDIDOSRENGLONES.cantidad,VENTASPEDIDOSRENGLONES.precio,\r\n                        VENTASPEDIDOSRENGLONES.cantidad*VENTASPEDIDOSRENGLONES.precio as SubTotal,\r\n                          case when MAIN.ARTICULOS.marcaid  isnull then '-' else MAIN.ARTICULOS.marcaid end MarcaId,\r\n\r\n                        \r\n                        VENTASPEDIDOSRENGLONES.ventaid\r\n                     from VENTASPEDIDOS\r\n                     INNER JOIN VENTASPEDIDOSRENGLONES ON second.VENTASPEDIDOSRENGLONES.VENTAID=second.VENTASPEDIDOS.ID  \r\n                     LEFT JOIN MAIN.ARTICULOS ON  second.VENTASPEDIDOSRENGLONES.ARTICULOID=  MAIN.ARTICULOS.CODIGOPARTICULAR   \r\n                     LEFT JOIN MAIN.MARCAS ON main.marcas.codigomarca=  MAIN.ARTICULOS.marcaid\r\n                     where enuso isnull";
-					dbCommand.CommandText = text;
+					dbCommand.CommandText = "select case when ARTICULOS.CODIGOPARTICULAR  isnull then '0' else ARTICULOS.CODIGOPARTICULAR end CODIGOPARTICULAR,\r\n                        second.VENTASPEDIDOSRENGLONES.NOMBRE,\r\n                        case when Marcas.descripcion  isnull then '-' else Marcas.descripcion end Marca,\r\n                       \r\n                        VENTASPEDIDOSRENGLONES.cantidad,VENTASPEDIDOSRENGLONES.precio,\r\n                        VENTASPEDIDOSRENGLONES.cantidad*VENTASPEDIDOSRENGLONES.precio as SubTotal,\r\n                          case when MAIN.ARTICULOS.marcaid  isnull then '-' else MAIN.ARTICULOS.marcaid end MarcaId,\r\n\r\n                        \r\n                        VENTASPEDIDOSRENGLONES.ventaid\r\n                     from VENTASPEDIDOS\r\n                     INNER JOIN VENTASPEDIDOSRENGLONES ON second.VENTASPEDIDOSRENGLONES.VENTAID=second.VENTASPEDIDOS.ID  \r\n                     LEFT JOIN MAIN.ARTICULOS ON  second.VENTASPEDIDOSRENGLONES.ARTICULOID=  MAIN.ARTICULOS.CODIGOPARTICULAR   \r\n                     LEFT JOIN MAIN.MARCAS ON main.marcas.codigomarca=  MAIN.ARTICULOS.marcaid\r\n                     where enuso isnull";
 					DataGridView1.ColumnCount = 8;
 					DbDataReader dataReader = dbCommand.ExecuteReader();
 					DataGridView1.Columns[0].Name = "Codigo";
@@ -354,7 +350,7 @@ namespace kiosco
 					DataGridView1.Rows.Clear();
 					while (dataReader.Read())
 					{
-						num = MostrarDescuentos(dataReader.GetDouble(5), dataReader.GetString(6));
+						precioFinal = MostrarDescuentos(dataReader.GetDouble(5), dataReader.GetString(6));
 						DataGridView1.Rows.Add(new object[]
 						{
 							dataReader.GetString(0),
@@ -363,7 +359,7 @@ namespace kiosco
 							dataReader.GetDouble(3),
 							dataReader.GetDouble(4),
 							dataReader.GetDouble(5),
-							num,
+							precioFinal,
 							dataReader.GetDouble(7)
 						});
 					}
@@ -396,8 +392,7 @@ namespace kiosco
 				{
 					// enuso 0 shows as CERRADO and 9 as ENVIADO. Anything else, NULL included,
 					// shows as ABIERTO. Newest orders come first.
-					string text = "select strftime('%d/%m/%Y %H:%M:%S',FechaComprobante), \r\n                    (case when enuso=0 then 'CERRADO' else (case when enuso=9 then 'ENVIADO' else 'ABIERTO' end ) end) as estado,Observaciones,id from VENTASPEDIDOS \r\n                    order by FechaComprobante desc\r\n";
-					dbCommand.CommandText = text;
+					dbCommand.CommandText = "select strftime('%d/%m/%Y %H:%M:%S',FechaComprobante), \r\n                    (case when enuso=0 then 'CERRADO' else (case when enuso=9 then 'ENVIADO' else 'ABIERTO' end ) end) as estado,Observaciones,id from VENTASPEDIDOS \r\n                    order by FechaComprobante desc\r\n";
 					dataGridView2.ColumnCount = 4;
 					dataReader = dbCommand.ExecuteReader();
 					dataGridView2.Columns[0].Name = "Fecha";
@@ -410,22 +405,22 @@ namespace kiosco
 					// The hidden Id column is what every handler reads to find the selected order.
 					// It is stored as Int32 and converted to double when read.
 					dataGridView2.Columns[3].Visible = false;
-					string[] array = new string[1];
+					string observaciones;
 					while (dataReader.Read())
 					{
 						if (dataReader.IsDBNull(2))
 						{
-							array[0] = "";
+							observaciones = "";
 						}
 						else
 						{
-							array[0] = dataReader.GetString(2);
+							observaciones = dataReader.GetString(2);
 						}
 						dataGridView2.Rows.Add(new object[]
 						{
 							dataReader.GetString(0),
 							dataReader.GetString(1),
-							array[0],
+							observaciones,
 							dataReader.GetInt32(3)
 						});
 					}
@@ -520,11 +515,11 @@ namespace kiosco
 		{
 			try
 			{
-				double num = 0.0;
+				double idVenta = 0.0;
 				if (dataGridView3.Rows.Count != 0)
 				{
-					num = Convert.ToDouble(dataGridView2.Rows[dataGridView2.CurrentCell.RowIndex].Cells[3].Value);
-					mVenta = catalogo.RetornarVenta(num);
+					idVenta = Convert.ToDouble(dataGridView2.Rows[dataGridView2.CurrentCell.RowIndex].Cells[3].Value);
+					mVenta = catalogo.RetornarVenta(idVenta);
 					frmObservaciones frmObservaciones = new frmObservaciones();
 					if (frmObservaciones.ShowDialog() == DialogResult.OK && frmObservaciones.txtDescripcion.Text != "")
 					{
@@ -532,17 +527,17 @@ namespace kiosco
 						strObservaciones = mVenta.Observaciones;
 						catalogo.EditarObservaciones(mVenta);
 					}
-					if (catalogo.RetornarVenta(num).Numero < 0m)
+					if (catalogo.RetornarVenta(idVenta).Numero < 0m)
 					{
 						if (MessageBox.Show("No se puede enviar un pedido si éste no se ha cerrado, desea CERRARLO y ENVIARLO? (Este pedido ya no se podrá modificar)", "AVISO", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 						{
-							num = Convert.ToDouble(dataGridView2.Rows[dataGridView2.CurrentCell.RowIndex].Cells[3].Value);
-							mVenta = catalogo.RetornarVenta(num);
+							idVenta = Convert.ToDouble(dataGridView2.Rows[dataGridView2.CurrentCell.RowIndex].Cells[3].Value);
+							mVenta = catalogo.RetornarVenta(idVenta);
 							catalogo.FinalizarVenta(mVenta);
 							Application.DoEvents();
 							frmBuscar.Show();
 							Application.DoEvents();
-							MostrarPedidoaEnviar(num);
+							MostrarPedidoaEnviar(idVenta);
 						}
 						else
 						{
@@ -567,7 +562,7 @@ namespace kiosco
 					frmBuscar.Show();
 					Application.DoEvents();
 					MostrarPedidoaEnviar(ventaId);
-					num = ventaId;
+					idVenta = ventaId;
 				}
 				// These checks run after the order may already have been closed above. Stopping
 				// here leaves it closed but not marked as sent. label1, label2 and label3 hold
@@ -643,7 +638,7 @@ namespace kiosco
 					Mensaje.ShowDialog();
 					// The order is marked as sent only after Send returns. Any exception in this
 					// method is shown to the user, and the status stays as it was.
-					catalogo.EditarEnviado(Convert.ToDecimal(num));
+					catalogo.EditarEnviado(Convert.ToDecimal(idVenta));
 					MostrarPedidos();
 					panel1.Visible = false;
 				}
@@ -734,42 +729,41 @@ namespace kiosco
 				e.Graphics.PageUnit = GraphicsUnit.Point;
 				e.Graphics.ResetTransform();
 				e.Graphics.ScaleTransform(0.72f, 0.72f);
-				int num = e.MarginBounds.Left;
-				int num2 = e.MarginBounds.Top;
-				bool flag = false;
+				int iLeft = e.MarginBounds.Left;
+				int iTop = e.MarginBounds.Top;
+				bool bMorePages = false;
 				// Column positions are computed only once per print job. BeginPrint clears the
 				// lists and sets bFirstPage, and later pages reuse the stored positions.
 				if (bFirstPage)
 				{
-					foreach (object obj in DataGridView1.Columns)
+					foreach (DataGridViewColumn dataGridViewColumn in DataGridView1.Columns)
 					{
-						DataGridViewColumn dataGridViewColumn = (DataGridViewColumn)obj;
 						// Each printed column gets a share of the page's margin width in
 						// proportion to its screen width. The expression reduces to Width ×
 						// MarginBounds.Width / iTotalWidth, floored. Example: a column 155 wide,
 						// total 420, margin 650 gives 239. Every column is measured, the hidden
 						// VentaId one included.
-						int num3 = (int)Math.Floor((double)dataGridViewColumn.Width / (double)iTotalWidth * (double)iTotalWidth * ((double)e.MarginBounds.Width / (double)iTotalWidth));
+						int iColumnWidth = (int)Math.Floor((double)dataGridViewColumn.Width / iTotalWidth * iTotalWidth * ((double)e.MarginBounds.Width / iTotalWidth));
 						// This is overwritten for every column, so the header height ends up as
 						// the last column's measured text height plus 11.
-						iHeaderHeight = (int)e.Graphics.MeasureString(dataGridViewColumn.HeaderText, EstiloColumna(dataGridViewColumn).Font, num3).Height + 11;
-						arrColumnLefts.Add(num);
-						arrColumnWidths.Add(num3);
-						num += num3;
+						iHeaderHeight = (int)e.Graphics.MeasureString(dataGridViewColumn.HeaderText, EstiloColumna(dataGridViewColumn).Font, iColumnWidth).Height + 11;
+						arrColumnLefts.Add(iLeft);
+						arrColumnWidths.Add(iColumnWidth);
+						iLeft += iColumnWidth;
 					}
 				}
 				while (iRow <= DataGridView1.Rows.Count - 1)
 				{
 					DataGridViewRow dataGridViewRow = DataGridView1.Rows[iRow];
 					iCellHeight = dataGridViewRow.Height + 5;
-					int num4 = 0;
+					int iColumn = 0;
 					// A row that does not fit ends the page without advancing iRow, so the next
 					// PrintPage call starts with that same row.
-					if (num2 + iCellHeight >= e.MarginBounds.Height + e.MarginBounds.Top)
+					if (iTop + iCellHeight >= e.MarginBounds.Height + e.MarginBounds.Top)
 					{
 						bNewPage = true;
 						bFirstPage = false;
-						flag = true;
+						bMorePages = true;
 						break;
 					}
 					if (bNewPage)
@@ -777,45 +771,43 @@ namespace kiosco
 						// The title and the date are placed above the top margin, raised by the
 						// measured height of one line plus 13.
 						e.Graphics.DrawString("Pedidos a Evvelia Repuestos", new Font(DataGridView1.Font, FontStyle.Bold), Brushes.Black, e.MarginBounds.Left, e.MarginBounds.Top - e.Graphics.MeasureString("Pedidos a EvveliaRepuestos SRL", new Font(DataGridView1.Font, FontStyle.Regular), e.MarginBounds.Width).Height - 13f);
-						string text = DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToShortTimeString();
-						e.Graphics.DrawString(text, new Font(DataGridView1.Font, FontStyle.Regular), Brushes.Black, e.MarginBounds.Left + (e.MarginBounds.Width - e.Graphics.MeasureString(text, new Font(DataGridView1.Font, FontStyle.Bold), e.MarginBounds.Width).Width), e.MarginBounds.Top - e.Graphics.MeasureString("Pedidos a EvveliaRepuestos SRL", new Font(new Font(DataGridView1.Font, FontStyle.Regular), FontStyle.Regular), e.MarginBounds.Width).Height - 13f);
+						string fecha = DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToShortTimeString();
+						e.Graphics.DrawString(fecha, new Font(DataGridView1.Font, FontStyle.Regular), Brushes.Black, e.MarginBounds.Left + (e.MarginBounds.Width - e.Graphics.MeasureString(fecha, new Font(DataGridView1.Font, FontStyle.Bold), e.MarginBounds.Width).Width), e.MarginBounds.Top - e.Graphics.MeasureString("Pedidos a EvveliaRepuestos SRL", new Font(new Font(DataGridView1.Font, FontStyle.Regular), FontStyle.Regular), e.MarginBounds.Width).Height - 13f);
 						// The header row is always drawn at y = 200 on each page, whatever the top
 						// margin is.
-						num2 = 200;
-						foreach (object obj2 in DataGridView1.Columns)
+						iTop = 200;
+						foreach (DataGridViewColumn dataGridViewColumn in DataGridView1.Columns)
 						{
-							DataGridViewColumn dataGridViewColumn2 = (DataGridViewColumn)obj2;
-							e.Graphics.FillRectangle(Brushes.White, new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iHeaderHeight));
-							e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iHeaderHeight));
+							e.Graphics.FillRectangle(Brushes.White, new Rectangle((int)arrColumnLefts[iColumn], iTop, (int)arrColumnWidths[iColumn], iHeaderHeight));
+							e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)arrColumnLefts[iColumn], iTop, (int)arrColumnWidths[iColumn], iHeaderHeight));
 							using (Font font = new Font("ARIAL", 7f, FontStyle.Regular))
-							using (SolidBrush brush = new SolidBrush(EstiloColumna(dataGridViewColumn2).ForeColor))
+							using (SolidBrush brush = new SolidBrush(EstiloColumna(dataGridViewColumn).ForeColor))
 							{
-								e.Graphics.DrawString(dataGridViewColumn2.HeaderText, font, brush, new RectangleF((float)((int)arrColumnLefts[num4]), (float)num2, (float)((int)arrColumnWidths[num4]), (float)iHeaderHeight), strFormat);
+								e.Graphics.DrawString(dataGridViewColumn.HeaderText, font, brush, new RectangleF((int)arrColumnLefts[iColumn], iTop, (int)arrColumnWidths[iColumn], iHeaderHeight), strFormat);
 							}
-							num4++;
+							iColumn++;
 						}
 						bNewPage = false;
-						num2 += iHeaderHeight;
+						iTop += iHeaderHeight;
 					}
-					num4 = 0;
-					foreach (object obj3 in dataGridViewRow.Cells)
+					iColumn = 0;
+					foreach (DataGridViewCell dataGridViewCell in dataGridViewRow.Cells)
 					{
-						DataGridViewCell dataGridViewCell = (DataGridViewCell)obj3;
 						if (dataGridViewCell.Value != null)
 						{
 							using (Font font = new Font("ARIAL", 7f, FontStyle.Regular))
 							using (SolidBrush brush = new SolidBrush(dataGridViewCell.InheritedStyle.ForeColor))
 							{
-								e.Graphics.DrawString(dataGridViewCell.Value.ToString(), font, brush, new RectangleF((float)((int)arrColumnLefts[num4]), (float)num2, (float)((int)arrColumnWidths[num4]), (float)iCellHeight), strFormat);
+								e.Graphics.DrawString(dataGridViewCell.Value.ToString(), font, brush, new RectangleF((int)arrColumnLefts[iColumn], iTop, (int)arrColumnWidths[iColumn], iCellHeight), strFormat);
 							}
 						}
-						e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)arrColumnLefts[num4], num2, (int)arrColumnWidths[num4], iCellHeight));
-						num4++;
+						e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)arrColumnLefts[iColumn], iTop, (int)arrColumnWidths[iColumn], iCellHeight));
+						iColumn++;
 					}
 					iRow++;
-					num2 += iCellHeight;
+					iTop += iCellHeight;
 				}
-				if (flag)
+				if (bMorePages)
 				{
 					e.HasMorePages = true;
 				}
@@ -865,9 +857,8 @@ namespace kiosco
 				// Starts at 20, not 0, so the scaled columns fill slightly less than the full
 				// margin width.
 				iTotalWidth = 20;
-				foreach (object obj in DataGridView1.Columns)
+				foreach (DataGridViewColumn dataGridViewColumn in DataGridView1.Columns)
 				{
-					DataGridViewColumn dataGridViewColumn = (DataGridViewColumn)obj;
 					iTotalWidth = dataGridViewColumn.Width + iTotalWidth;
 				}
 			}
@@ -888,8 +879,8 @@ namespace kiosco
 			// With no order selected, or none in the list, nothing is sent.
 			if (dataGridView2.SelectedCells.Count > 1 && dataGridView2.SelectedCells[1].Value.ToString() != "")
 			{
-				string text = Convert.ToString(dataGridView2.Rows[dataGridView2.CurrentCell.RowIndex].Cells[1].Value);
-				if (text == "ENVIADO")
+				string estado = Convert.ToString(dataGridView2.Rows[dataGridView2.CurrentCell.RowIndex].Cells[1].Value);
+				if (estado == "ENVIADO")
 				{
 					if (MessageBox.Show("Este correo ya ha sido ENVIADO,desea reenviarlo nuevamente?", "AVISO", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
@@ -997,27 +988,22 @@ namespace kiosco
 		{
 			try
 			{
-				string text = "";
-				string text2 = "";
-				string text3 = "";
-				text3 = "1";
-				text = "0";
-				text2 = "";
-				string text4 = "1";
-				// text is always "0" here, so the add dialog always opens. VerPrevia then runs
+				string codigo = "0";
+				string descripcion = "";
+				string cantidad = "1";
+				string precio = "1";
+				// codigo is always "0" here, so the add dialog always opens. VerPrevia then runs
 				// whether or not the dialog was accepted.
-				if (text != "")
+				if (codigo != "")
 				{
 					frmAgregarArticulo frmAgregarArticulo = new frmAgregarArticulo();
-					frmAgregarArticulo.Parametros(text3, text, text2, text4, "", "", "", "", "", "");
+					frmAgregarArticulo.Parametros(cantidad, codigo, descripcion, precio, "", "", "", "", "", "");
 					if (frmAgregarArticulo.ShowDialog() == DialogResult.OK)
 					{
 						MostrarPedidos();
 						MostrarPedidoAbierto();
 					}
 				}
-				text = "";
-				text2 = "";
 				VerPrevia();
 			}
 			catch (Exception)
@@ -1505,10 +1491,6 @@ namespace kiosco
 		}
 
 		private StringFormat strFormat;
-
-		private SQLiteConnection objCnn;
-
-		private SQLiteDataAdapter SqlDataAdapter;
 
 		private ArrayList arrColumnLefts = new ArrayList();
 
