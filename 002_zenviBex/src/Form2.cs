@@ -595,20 +595,15 @@ namespace zenviBex
         private static void SimpleFileCopy(string Archivo, string Path, string Destino)
         {
             Archivo = System.IO.Path.GetFileName(Archivo);
-            string fileName = Archivo;
 
-            string sourcePath = Path;
-
-            string destinationPath = Destino;
-
-            string sourceFile1 = System.IO.Path.Combine(sourcePath, fileName);
-            string destFile = System.IO.Path.Combine(destinationPath, fileName);
+            string sourceFile1 = System.IO.Path.Combine(Path, Archivo);
+            string destFile = System.IO.Path.Combine(Destino, Archivo);
 
             // Create the target folder if it doesn't already
             // exist. 
-            if (!System.IO.Directory.Exists(destinationPath))
+            if (!System.IO.Directory.Exists(Destino))
             {
-                System.IO.Directory.CreateDirectory(destinationPath);
+                System.IO.Directory.CreateDirectory(Destino);
             }
 
             // Copy the source file to the target file path.
